@@ -848,7 +848,7 @@ public class ThermalCalculator {
 	public static double[] Visc_CO = {0.0279, 0.053, 0.0893, 0.132, 0.162};
 	public static double[] Pran_CO = {0.717, 0.734, 0.748, 0.75, 0.78};
 	public static double[] Cond_CO2 = {0.0205, 0.0324, 0.042, 0.051, 0.057};
-	public static double[] Visc_CO2 = {0.0162, 325, 0.05, 0.075, 0.09};
+	public static double[] Visc_CO2 = {0.0162, 0.0325, 0.05, 0.075, 0.09};
 	public static double[] Pran_CO2 = {0.734, 0.706, 0.7, 0.71, 0.71};
 	public static double[] Cond_H2O = {0.0231, 0.0393, 0.048, 0.068, 0.075};
 	public static double[] Visc_H2O = {0.0298, 0.055, 0.09, 0.14, 0.165};

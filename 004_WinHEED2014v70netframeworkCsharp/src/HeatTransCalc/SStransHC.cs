@@ -62,12 +62,12 @@ namespace HeatTransCalcHC
             double tempval;
             double kfl, kfr, kfs;
 
-            rad = HeatLossCalcHC.SSHLossHC.Calchrad(emiss, thot, told[0]);
-            convb = HeatLossCalcHC.SSHLossHC.Calchrad(emiss, told[nnodes - 1], tcold);
+            rad = HeatLossCalcNu.SSHLoss.Calchrad(emiss, thot, told[0]);
+            convb = HeatLossCalcNu.SSHLoss.Calchrad(emiss, told[nnodes - 1], tcold);
             tmean = Avg(told[0], thot);
             smean = Avg(told[nnodes - 1], tcold);
-            thick = HeatLossCalcHC.SSHLossHC.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, asmd);
-            conv = HeatLossCalcHC.SSHLossHC.Calchconv(1, fctype, wtype, avel, smean, tcold, asmd);
+            thick = HeatLossCalcNu.SSHLoss.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, asmd);
+            conv = HeatLossCalcNu.SSHLoss.Calchconv(1, fctype, wtype, avel, smean, tcold, asmd);
             tempval = rad + thick; ;
             top0 = 1 + tempval * disnode / (1 * 1 * kl[0]);
             topn = 1 + (convb + conv) * disnode / (1 * 1 * kl[nnodes - 1]);
@@ -184,12 +184,12 @@ namespace HeatTransCalcHC
             double asmd = 36;
             double tempval, tempvalb;
 
-            hrad = HeatLossCalcHC.SSHLossHC.Calchrad(emiss, thot, told[0]);
-            convb = HeatLossCalcHC.SSHLossHC.Calchrad(emiss, told[nnodes - 1], tcold);
+            hrad = HeatLossCalcNu.SSHLoss.Calchrad(emiss, thot, told[0]);
+            convb = HeatLossCalcNu.SSHLoss.Calchrad(emiss, told[nnodes - 1], tcold);
             tmean = Avg(told[0], thot);
             smean = Avg(told[nnodes - 1], tcold);
-            thick = HeatLossCalcHC.SSHLossHC.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, asmd);
-            conv = HeatLossCalcHC.SSHLossHC.Calchconv(1, fctype, wtype, avel, smean, tcold, asmd);
+            thick = HeatLossCalcNu.SSHLoss.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, asmd);
+            conv = HeatLossCalcNu.SSHLoss.Calchconv(1, fctype, wtype, avel, smean, tcold, asmd);
             tempval = hrad + thick; ;
             tempvalb = convb + conv;
 

@@ -14,13 +14,16 @@ public class HeatTransCalcTests
     // Hot-face coefficient of the explicit steps, Btu/hr-ft2-F: radiation plus forced convection (none in still gas).
     static readonly double HotFace = htcoeff.Calchrad(0.9, 70, 1800) + htcoeff.Calchconv(0, 1, 0, 0, 935, 1800, 36);
 
-    static double[] Explicit(double[] told, double dtsec, double tbot) =>
-        SStransHC1.calctemp(K, Cp, Rho, K, Cp, Rho, told, 0, dtsec, 1, 1800, tbot, N, 0, 0.9, 1, 0, 0, 0, 1, 1);
+    static double[] Explicit(double dtsec) =>
+        SStransHC1.calctemp(K, Cp, Rho, K, Cp, Rho, Cold, 0, dtsec, 1, 1800, 70, N, 0, 0.9, 1, 0, 0, 0, 1, 1);
+
+    // One 60 s Crank-Nicolson step of the flat wall from 70 F, 1800 F gas on the hot side.
+    static readonly double[] CrankNicolson = SStransHC.calctemp(K, Cp, Rho, Cold, 0, 60, 1, 1800, 70, N, 0, 0, 0, 0.9, 0, 0, 0, 1);
 
     [Fact] // job 9: Crank-Nicolson step, boundary coefficients from HeatLossCalcNu.SSHLoss
     public void CrankNicolsonStepHeatsTheHotFaceFirst()
     {
-        double[] t = SStransHC.calctemp(K, Cp, Rho, Cold, 0, 60, 1, 1800, 70, N, 0, 0, 0, 0.9, 0, 0, 0, 1);
+        double[] t = CrankNicolson;
         Assert.True(t[0] > 70);
         for (int i = 1; i < N; i++) Assert.True(t[i] <= t[i - 1]);
     }
@@ -28,7 +31,7 @@ public class HeatTransCalcTests
     [Fact] // job 9 rule: a cylinder of very large radius steps like a flat wall; the tridiagonal solver
     public void CylinderStepTendsToFlatStep()
     {
-        double[] flat = SStransHC.calctemp(K, Cp, Rho, Cold, 0, 60, 1, 1800, 70, N, 0, 0, 0, 0.9, 0, 0, 0, 1);
+        double[] flat = CrankNicolson;
         double[] big = SStransHC.calctempC(1e6, K, Cp, Rho, Cold, 0, 60, 1, 1800, 70, N, 0, 0, 0, 0.9, 0, 0, 0, 1);
         for (int i = 0; i < N; i++) Assert.Equal(flat[i], big[i], 3);
         Assert.True(SStransHC.calctempC(6, K, Cp, Rho, Cold, 0, 60, 1, 1800, 70, N, 0, 0, 0, 0.9, 0, 0, 0, 1)[0] < flat[0]);
@@ -44,7 +47,7 @@ public class HeatTransCalcTests
     public void ExplicitStepStoresTheHeatTheHotFaceTakesIn()
     {
         double taken = HotFace * (1800 - 70) / 3600;                 // Btu/ft2 in one second
-        double[] flat = Explicit(Cold, 1, 70);
+        double[] flat = Explicit(1);
         Assert.True(flat[0] > 70);
         Assert.Equal(taken, SStransHCQ.calqstore(Cp, Rho, Cp, Rho, flat, 1, N, 70), 9);
 
@@ -59,7 +62,7 @@ public class HeatTransCalcTests
     [Fact] // job 10 rule: a time step longer than the stable one is cut down
     public void ExplicitStepIsCappedAtTheStableStep()
     {
-        double[] t = Explicit(Cold, 1e6, 70);
+        double[] t = Explicit(1e6);
         foreach (double v in t) Assert.InRange(v, 70 - 1e-9, 1800);
     }
 

@@ -26,7 +26,7 @@ public class ThermUtilTests
         Assert.Equal(stored, hstore, 6);
         // the 3D form with the same air films gives the same wall
         double[] t3 = ThermUtil.HeatLossHL3D(2, new[] { 9, 9 }, 144, 0, Thick, K, Cp, Rho, 1800, 70, 0.5, 0, 0.9, 100, 0, 0.9,
-                                             0, 0, 1, 1, 1, out double hl3, out double hs3);
+                                             0, 0, 1, 1, 1, out double hl3, out _);
         Assert.Equal(t, t3);
         Assert.Equal(hloss, hl3, 9);
         Wall(new[] { 4.5, 9.0 }, 0, 0, out double thicker, out _);

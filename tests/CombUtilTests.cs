@@ -66,6 +66,7 @@ public class CombUtilTests
         double exit = CombUtil.getFlueTenpNew(10, 50000, Co2, H2o, FlueN2, FlueO2, 1000);
         Assert.Equal(5000, Flue(exit), 0.01);
         Assert.Equal(0.24028, CombUtil.calaircp(32), 9);
+        Assert.Equal(0.24597, CombUtil.calaircp(440), 9);
         Assert.Equal(250, CombUtil.calchgas(1, 1060), 5.0);          // air, 60 to 1060 F: about 250 Btu/lb
     }
 

@@ -54,6 +54,8 @@ public class HeatTransCalcTests
         double[] pipe = SStransHC2.calctemp(6, K, Cp, Rho, K, Cp, Rho, Cold, 0, 1, 1, 1800, 70, N, 0, 0.9, 1, 1, 0, 0, 1, 1);
         Assert.True(pipe[0] > 70);
         Assert.Equal(taken, SStransHCQC.calqstore(6, Cp, Rho, Cp, Rho, pipe, 1, N, 70), 9);
+        double[] nearlyFlat = SStransHC2.calctemp(1e6, K, Cp, Rho, K, Cp, Rho, Cold, 0, 1, 1, 1800, 70, N, 0, 0.9, 1, 1, 0, 0, 1, 1);
+        Assert.Equal(flat[0], nearlyFlat[0], 4);
 
         double[] layered = SStransHC1.calctempmultilayer(K, K, Cp, Rho, Cold, 0, 1, Fill(1), 1800, 70, N, 0, 0.9, 1, 0, 0, 0, 1, 1);
         Assert.Equal(flat, layered, new Tolerance());
@@ -115,6 +117,9 @@ public class HeatTransCalcTests
     {
         // 9 in of wall uniformly 100 F above ambient: rho cp (9/12 ft) 100 Btu/ft2
         Assert.Equal(130 * 0.25 * 0.75 * 100, SStransHCQ.calqstore(Cp, Rho, Cp, Rho, Fill(170), 1, N, 70), 9);
+        // the annulus from 6 to 15 in, per ft2 of the 6 in bore
+        Assert.Equal(130 * 0.25 / 1728 * (15 * 15 - 6 * 6) * 100 * 144 / (2 * 6.0),
+                     SStransHCQC.calqstore(6, Cp, Rho, Cp, Rho, Fill(170), 1, N, 70), 9);
         double h = htcoeff.Calchrad(0.9, 200, 70) + htcoeff.Calchconv(0, 0, 1, 0, 135, 70, 36);
         Assert.Equal(h * 130, SStransHCQ.calqflux(200, 0, 0.9, 1, 70), 9);
         Assert.Equal(h * 130, SStransHCQ.calqflux2(200, 0, 0.9, 1, 70, 0), 9);

@@ -82,7 +82,7 @@ namespace HeatTransCalcHC
                 else if (i == 0)
                 {
                     V[i] = 0.5 * rho2 * V2(i, delr);
-                    d[i] = 0.5 * rho2 * V2(i, delr) * cplr[i];
+                    d[i] = rho2 * V2(i, delr) * cplr[i];
                     A[i, 0] = A8(i, delr) * ALPHA;
                     A[i, 1] = A2(i, delr) * kn2;
                 }
@@ -91,7 +91,7 @@ namespace HeatTransCalcHC
                 else if (i == nnodes - 1)
                 { 
                     V[i] = 0.5 * rho1 * V3(i, delr);
-                    d[i] = 0.5 * rho1 * V3(i, delr) * cpll[i];
+                    d[i] = rho1 * V3(i, delr) * cpll[i];
                     A[i, 0] = A1(i, delr) * kn1;
                     A[i, 1] = A8(i, delr) * ALPHA;
                 }

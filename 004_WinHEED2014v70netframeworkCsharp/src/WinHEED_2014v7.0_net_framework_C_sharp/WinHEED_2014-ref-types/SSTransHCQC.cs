@@ -59,13 +59,13 @@ for(int i = 0; i < nnodes; i++)
         // Constants for TOP node
       else if (i == 0)
       {
-       stored[i] = 0.5 * rho2 * V2(i,delr) * cp2;
+       stored[i] = rho2 * V2(i,delr) * cp2;
       }
 
       // Constants for BOTTOM node
       else if (i == nnodes - 1)
        {
-       stored[i] = 0.5 * rho1 * V3(i,delr) * cp1;
+       stored[i] = rho1 * V3(i,delr) * cp1;
       }
       
         // Add the heat stored in each node relative to ambient

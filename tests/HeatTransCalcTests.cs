@@ -26,6 +26,10 @@ public class HeatTransCalcTests
         double[] t = CrankNicolson;
         Assert.True(t[0] > 70);
         for (int i = 1; i < N; i++) Assert.True(t[i] <= t[i - 1]);
+        // a 500 F wall cooling in 70 F air on both faces, the same film on each, cools alike on both
+        double[] both = SStransHC.calctemp(K, Cp, Rho, Fill(500), 0, 60, 1, 70, 70, N, 0, 0, 100, 0.9, 1, 0, 0, 0);
+        Assert.Equal(both[0], both[N - 1], 9);
+        Assert.Equal(both[N - 1], SStransHC.calctempC(1e6, K, Cp, Rho, Fill(500), 0, 60, 1, 70, 70, N, 0, 0, 100, 0.9, 1, 0, 0, 0)[N - 1], 3);
     }
 
     [Fact] // job 9 rule: a cylinder of very large radius steps like a flat wall; the tridiagonal solver
@@ -59,6 +63,29 @@ public class HeatTransCalcTests
 
         double[] layered = SStransHC1.calctempmultilayer(K, K, Cp, Rho, Cold, 0, 1, Fill(1), 1800, 70, N, 0, 0.9, 1, 0, 0, 0, 1, 1);
         Assert.Equal(flat, layered, new Tolerance());
+
+        // a wall at 200 F in 200 F gas loses only through its cold face: radiation and a vertical surface's free convection
+        double[] cooled = SStransHC1.calctemp(K, Cp, Rho, K, Cp, Rho, Fill(200), 0, 1, 1, 200, 70, N, 0, 0.9, 1, 0, 0, 1, 1, 1);
+        double h = htcoeff.Calchrad(0.9, 200, 70) + htcoeff.Calchconv(0, 0, 1, 0, 135, 70, 36);
+        Assert.Equal(h * 130 / 3600, SStransHCQ.calqstore(Cp, Rho, Cp, Rho, Fill(200), 1, N, 70)
+                                     - SStransHCQ.calqstore(Cp, Rho, Cp, Rho, cooled, 1, N, 70), 9);
+    }
+
+    [Fact] // job 10 rule: the layered step conducts as the flat one inside the wall, and mirrors its top and bottom
+    public void LayeredStepMatchesFlatInsideAndMirrors()
+    {
+        var curved = new double[N];
+        for (int i = 0; i < N; i++) curved[i] = 70 + 10 * i * i;
+        double[] flat = SStransHC1.calctemp(K, Cp, Rho, K, Cp, Rho, curved, 0, 1, 1, 1800, 70, N, 0, 0.9, 1, 0, 0, 0, 1, 1);
+        double[] layered = SStransHC1.calctempmultilayer(K, K, Cp, Rho, curved, 0, 1, Fill(1), 1800, 70, N, 0, 0.9, 1, 0, 0, 0, 1, 1);
+        for (int i = 2; i < N - 2; i++) Assert.Equal(flat[i], layered[i], 9);
+
+        // 1 in outer layers, 2 in next to them; 70 F faces and a 500 F core
+        double[] thick = { 1, 2, 1, 1, 1, 1, 2, 1, 1, 1 }, told = Fill(500);
+        told[0] = told[1] = told[N - 2] = told[N - 1] = 70;
+        double[] t = SStransHC1.calctempmultilayer(K, K, Cp, Rho, told, 0, 1, thick, 70, 70, N, 0, 0.9, 0, 0, 0, 1, 1, 1);
+        Assert.True(t[1] > 70);
+        Assert.Equal(t[1], t[N - 2], 9);
     }
 
     [Fact] // job 10 rule: a time step longer than the stable one is cut down

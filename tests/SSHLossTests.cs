@@ -28,6 +28,9 @@ public class SSHLossTests
             Assert.True(t[j + 1] < t[j]);
             Assert.Equal(hloss, (t[j] - t[j + 1]) * (j < 9 ? 1.2 : 0.4) / 0.5, 6);
         }
+        // the cold face passes the loss to 70 F air by radiation and free convection
+        double film = SSHLoss.Calchrad(0.9, t[18], 70) + SSHLoss.Calchconv(0, 0, 0, 0, (t[18] + 70) / 2, 70, 36);
+        Assert.Equal(hloss, (t[18] - 70) * film, 0.1);
         Wall(0, 9, 0, 6, 1, out double thicker);
         Assert.True(thicker < hloss);
     }
@@ -42,6 +45,7 @@ public class SSHLossTests
         Assert.Equal(poly, table8, 9);
         Assert.Equal(1.5, SSHLoss.kcalc(300, new double[] { 1, 2, 3, 4, 5, 6 }, 0, 2, 0), 12);      // 100, 500 F
         Assert.Equal(1.5, SSHLoss.kcalc(300, new double[] { 1, 2, 3, 4, 5, 6, 7, 8 }, 0, 3, 0), 12); // 200, 400 F
+        Assert.Equal(6.5, SSHLoss.kcalc(2250, new double[] { 1, 2, 3, 4, 5, 8 }, 0, 2, 0), 12);     // 2000, 2500 F
         Assert.Equal(new[] { 1.5, 4.0 }, SSHLoss.getk(new[] { 750.0, 2000 }, 2, 3, new[] { 500.0, 1000, 1500 }, new[] { 1.0, 2, 3 }));
         Assert.Equal(30.0, SSHLoss.interpolate(new[] { 0.0, 1, 2 }, new[] { 0.0, 10, 20 }, 3, 3));  // extrapolates above
         Assert.Equal(0.0, SSHLoss.interpolate(new[] { 0.0, 1, 2 }, new[] { 0.0, 10, 20 }, 3, -1));  // held below
@@ -68,7 +72,8 @@ public class SSHLossTests
         Assert.Equal(SSHLoss.CALC_HTX_COEFF_L(0, 0.0246, 3, 0.68, re), SSHLoss.Calchconv(0, 1, 0, 5, 500, 70, 36), 12);
         Assert.Equal(SSHLoss.CALC_HTX_COEFF_T(0, 0.0246, 3, 0.68, re * 100), SSHLoss.Calchconv(0, 1, 0, 500, 500, 70, 36), 9);
         double vertical = SSHLoss.Calchconv(0, 0, 0, 0, 200, 70, 36);
-        Assert.True(vertical > 0);
+        double gr = 32.2 * 3600 / 660 * (2 * 200 - 70 - 70) * Math.Pow(3, 3) / (0.0287 * 0.0287);  // 36 in is 3 ft
+        Assert.Equal(0.59 * 0.0246 / 3 * Math.Pow(0.68 * gr, 0.25), vertical, 12);
         Assert.Equal(vertical * 0.54 / 0.59, SSHLoss.Calchconv(0, 0, 1, 0, 200, 70, 36), 12);
         Assert.Equal(vertical * 0.27 / 0.59, SSHLoss.Calchconv(0, 0, 2, 0, 200, 70, 36), 12);
         Assert.Equal(0.8 * 0.1714e-8 * (Math.Pow(2000, 2) + Math.Pow(1000, 2)) * 3000, SSHLoss.Calchrad(0.8, 1540, 540), 9);

@@ -36,6 +36,7 @@ public class ThermUtilTests
         Assert.Equal(900 / (2 + 1.0 / 15 + 1.0 / 250), ThermUtil.HeatLossPipe(1, 144, 0, new[] { 2.0 }, k1, new[] { 0.25 }, new[] { 130.0 },
                      1000, 100, 0.5, 0, 0.9, 0, 0, 1, 1, 1), 9);
         Assert.Equal(1.5, ThermUtil.kcalc(300, new double[] { 1, 2, 3, 4, 5, 6 }, 1, 2), 12);
+        Assert.Equal(6.5, ThermUtil.kcalc(2250, new double[] { 1, 2, 3, 4, 5, 8 }, 1, 2), 12);
         Assert.Equal(1.3, ThermUtil.kcalc(1500, new double[] { 1, 0.0002, 0, 0, 0, 0 }, 1, 1), 12);
         Assert.Equal(new[] { 1.5 }, ThermUtil.getk(new[] { 750.0 }, 1, 3, new[] { 500.0, 1000, 1500 }, new[] { 1.0, 2, 3 }));
     }
@@ -69,6 +70,14 @@ public class ThermUtilTests
             for (int i = 1; i < 19; i++) Assert.True(t[i] <= t[i - 1] + 1e-9);
             Assert.Equal(70, t[18], 6);
         }
+        // one 4.5 in layer of k = 1 in 0.5 in slices: the profile after sixty one-second explicit steps
+        double[,] k1 = { { 1.0 }, { 1.0 }, { 1.0 }, { 1.0 }, { 1.0 }, { 1.0 } };
+        double[] k = new double[10], cp = new double[10], rho = new double[10], steps = new double[10];
+        for (int i = 0; i < 10; i++) { k[i] = 1; cp[i] = 0.25; rho[i] = 130; steps[i] = 70; }
+        for (int s = 0; s < 60; s++)
+            steps = HeatTransCalcHC.SStransHC1.calctemp(k, cp, rho, k, cp, rho, steps, 2, 1, 0.5, 1800, 70, 10, 0, 0.9, 1, 0, 1, 0, 1, 1);
+        double[] prof = ThermUtil.CalcTransProf(12, 1, 0.5, new[] { 4.5 }, start, k1, new[] { 0.25 }, new[] { 130.0 }, 60, 1800, 0, 1, 1, 0, 0, 0, 0.9, 70);
+        for (int i = 0; i < 10; i++) Assert.Equal(steps[i], prof[i], 9);
     }
 
     [Fact] // job 15: opening and structure losses

@@ -37,7 +37,13 @@ public class ThermalCalculatorTests
         double round = T.Calchconv(0, film, T.CalcNuNJetRound(0, film, T.CalcReN(0, 100, film, T.intoft(0.5)),
                                    Math.PI / 4 * 0.25 / 16, 6), T.intoft(0.5));
         Assert.Equal(round, T.CalcHconvJet(0, 100, 1500, 70, 1000, 0.5, 4, 3, 1), 12);
-        Assert.True(T.CalcHconvJet(0, 100, 1500, 70, 1000, 0.5, 4, 3, 2) > 0);
+        // round jets at f 0.01 and height 6 d: the height factor is (1 + 1)^-0.05
+        Assert.Equal(Math.Pow(2, -0.05) * 0.078 * Math.Pow(T.GasProp_prg(0, 500), 0.42), T.CalcNuNJetRound(0, 500, 1, 0.01, 6), 12);
+        // slot jets 0.5 in wide, 4 in apart, 3 in high: Martin's correlation on the hydraulic diameter, 1 in
+        double f0 = Math.Pow(60 + 4 * Math.Pow(3 / (2 * 0.5) - 2, 2), -0.5), fs = 0.5 / 4;
+        double slot = 2.0 / 3 * Math.Pow(f0, 0.75) * Math.Pow(2 * T.CalcReN(0, 100, film, T.intoft(1)) / (fs / f0 + f0 / fs), 0.67)
+                    * Math.Pow(T.GasProp_prg(0, film), 0.42);
+        Assert.Equal(T.Calchconv(0, film, slot, T.intoft(1)), T.CalcHconvJet(0, 100, 1500, 70, 1000, 0.5, 4, 3, 2), 9);
         Assert.Equal(0.0, T.CalcHconvJet(0, 100, 1500, 70, 1000, 0.5, 4, 3, 3));
     }
 
@@ -74,6 +80,8 @@ public class ThermalCalculatorTests
         double minutes = T.calc_htime(a, theta, lx, c1, lam);
         Assert.InRange(minutes, 60, 120);
         Assert.Equal(theta, T.calc_theta(a, minutes, lx, c1, lam), 9);
+        Assert.Equal(Math.PI / 2, T.CalcLamda(3, 1), 4);            // sphere at Biot 1: pi/2 and 4/pi
+        Assert.Equal(4 / Math.PI, T.CalcC1(3, 1), 4);
 
         double beta = T.CalcBeta(0.12, 10, 2, 20);
         double lumped = T.calc_htimeLM(beta, 0.3);
@@ -113,6 +121,9 @@ public class ThermalCalculatorTests
         // the short-time form agrees with the series early on, at the centre and at the surface
         Assert.Equal(1.0, T.calc_theta_rct_short(a, 0.01, lx, 1, 0), 9);
         Assert.Equal(T.calc_theta_rct(a, 0.5, lx, 1, 2), T.calc_theta_rct_short(a, 0.5, lx, 1, 2), 0.01);
+        // early on, a sphere's centre heats the faster the higher the Biot number, through each row from 1 to 2
+        for (double bi = 1.1; bi < 2; bi += 0.1)
+            Assert.True(T.calc_theta_sph(a, 0.05, lx, bi, 0) < T.calc_theta_sph(a, 0.05, lx, bi - 0.1, 0));
     }
 
     [Fact] // job 5: erf and Bessel functions against their tables, both argument ranges

@@ -51,7 +51,7 @@ namespace ThermCalc
             }
             else if(calctype==2)
             {
-                Kg = interpolate(refpt, cf, 5, T);
+                Kg = interpolate(refpt, cf, 6, T);
             }
 
             double keep = CondLayerSingle(T, Kg, gtype);
@@ -1448,7 +1448,7 @@ namespace ThermCalc
                 }
             }
 
-            return tpt;
+            return tpt2;
         }
 
         public static double HeatLossPipe(int numl, double rArea, double sr, double[] thl, double[,] kl, double[] cpl, double[] rhol, double th, double tc, double delx, double avel, double emiss, int fctype, int shtype, int gtype, int wtype, int condcalc)

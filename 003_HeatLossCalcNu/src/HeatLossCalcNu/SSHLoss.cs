@@ -15,7 +15,7 @@ namespace HeatLossCalcNu
             double[] ktemp2 = { 200, 400, 600, 800, 1000, 1200, 1400,1800 };
             double afc = 0;
 
-            int flDORMTemp1 = 5;
+            int flDORMTemp1 = 6;
             int flDORMTemp2 = 8;
 
             //polynomial fit
@@ -185,8 +185,8 @@ namespace HeatLossCalcNu
                 //vertical tube temp difference = 2*ptemp-Tair
                 double deltes = 2 * atemp - Tair;
                 //Grashof number
-                grn = gv * tmean * (deltes - Tair) * Math.Pow(len, 3) / Math.Pow(visc, 2);
-                hc = CALC_HTX_COEFF_F(wtype, hcn, len, prn, grn);
+                grn = gv * tmean * (deltes - Tair) * Math.Pow(len / 12, 3) / Math.Pow(visc, 2);
+                hc = CALC_HTX_COEFF_F(wtype, hcn, len / 12, prn, grn);
             }
             return hc;
 
@@ -492,7 +492,7 @@ namespace HeatLossCalcNu
 
                 rair = avel;
                 hangc = Calchconv(gtype, 1, wtype, 100, gtempin, th, charlen);
-                th1 = Calchconv(1, fctype, wtype, rair, gtempout, tc, charlen);
+                th1 = Calchconv(0, fctype, wtype, rair, gtempout, tc, charlen);
                 double[] tpavg = new double[numdel];
                 for (int j = 0; j < numdel; j++)
                 {

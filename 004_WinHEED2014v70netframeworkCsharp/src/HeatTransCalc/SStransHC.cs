@@ -67,7 +67,7 @@ namespace HeatTransCalcHC
             tmean = Avg(told[0], thot);
             smean = Avg(told[nnodes - 1], tcold);
             thick = HeatLossCalcNu.SSHLoss.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, asmd);
-            conv = HeatLossCalcNu.SSHLoss.Calchconv(1, fctype, wtype, avel, smean, tcold, asmd);
+            conv = HeatLossCalcNu.SSHLoss.Calchconv(0, fctype, wtype, avel, smean, tcold, asmd);
             tempval = rad + thick; ;
             top0 = 1 + tempval * disnode / (1 * 1 * kl[0]);
             topn = 1 + (convb + conv) * disnode / (1 * 1 * kl[nnodes - 1]);
@@ -189,7 +189,7 @@ namespace HeatTransCalcHC
             tmean = Avg(told[0], thot);
             smean = Avg(told[nnodes - 1], tcold);
             thick = HeatLossCalcNu.SSHLoss.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, asmd);
-            conv = HeatLossCalcNu.SSHLoss.Calchconv(1, fctype, wtype, avel, smean, tcold, asmd);
+            conv = HeatLossCalcNu.SSHLoss.Calchconv(0, fctype, wtype, avel, smean, tcold, asmd);
             tempval = hrad + thick; ;
             tempvalb = convb + conv;
 

@@ -84,8 +84,7 @@ namespace HeatTransCalcHC
                 //---------------------------------------
                 if (i == 0)
                 {
-                    wtype = 0;
-                    convb = htcoeff.Calchrad(trtop, told[i], ttop) + htcoeff.Calchconv(gtype, fctype, wtype, avel,
+                    convb = htcoeff.Calchrad(trtop, told[i], ttop) + htcoeff.Calchconv(gtype, fctype, 0, avel,
                                          Utility.Avg(ttop, told[i]), ttop, asmd);
 
                     conv = convb / (12 * 43200);
@@ -686,7 +685,7 @@ namespace HeatTransCalcHC
                 else if (i == nnode - 2)             // Node above the bottom node
                 {
                     v1 = V1(layerth[nnode - 3]);
-                    a1 = A1(0.25 * layerth[nnode - 3] + 0.5 * layerth[nnode - 3]);
+                    a1 = A1(0.25 * layerth[nnode - 3] + 0.5 * layerth[nnode - 4]);
                     a1a = A1(0.75 * layerth[nnode - 3]);
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a1a * kfr;
@@ -784,7 +783,7 @@ namespace HeatTransCalcHC
         public static double MeanK(double a, double b)
         {
             double c =0 ;
-            c = (a * b) / (a + b);
+            c = 2 * (a * b) / (a + b);
 
             return c;
         }

@@ -270,8 +270,6 @@ public class ThermalCalculator {
 		double c;
 		double f1;
 		double f2;
-		double x = Math.Pow(f, 0.5);
-		double y = hdRatio / 0.6;
 		// slot correlation on the hydraulic diameter, twice the width: Re doubled, Nu halved back to the width
 		f1 = 2.0 / 3.0 * Math.Pow(f0, 0.75);
 		f2 = 2.0 * (2.0 * Re) / (f / f0 + f0 / f);

@@ -25,13 +25,13 @@ public class ThermalCalculator {
 	// Calculations for annular geometries
 	public static double CalcAnCylMass(double dens, double length, double dout, double din) {
 		double result;
-		result = dens * 3.1415926535897931 * length * (Math.Pow(dout, 2.0) - Math.Pow(din, 2.0)) / 4.0;
+		result = dens * Math.PI * length * (Math.Pow(dout, 2.0) - Math.Pow(din, 2.0)) / 4.0;
 		return result;
 	}
 	public static double CalcAnCylRv(double length, double dout, double din) {
 		double result = 0.0;
-		double volume = 3.1415926535897931 * length * (Math.Pow(dout, 2.0) - Math.Pow(din, 2.0)) / 4.0;
-		double area = 3.1415926535897931 * (Math.Pow(dout, 2.0) - Math.Pow(din, 2.0)) / 2.0 + 3.1415926535897931 * (dout + din) * length;
+		double volume = Math.PI * length * (Math.Pow(dout, 2.0) - Math.Pow(din, 2.0)) / 4.0;
+		double area = Math.PI * (Math.Pow(dout, 2.0) - Math.Pow(din, 2.0)) / 2.0 + Math.PI * (dout + din) * length;
 		result = 3.0 * volume / area;
 		return result;
 	}
@@ -39,13 +39,13 @@ public class ThermalCalculator {
 	// Calculations for cylindrical geometries
 	public static double CalcCylMass(double dens, double length, double dia) {
 		double result;
-		result = dens * 3.1415926535897931 * length * Math.Pow(dia, 2.0) / 4.0;
+		result = dens * Math.PI * length * Math.Pow(dia, 2.0) / 4.0;
 		return result;
 	}
 	public static double CalcCylRv(double length, double dia) {
 		double result = 0.0;
-		double volume = 3.1415926535897931 * length * Math.Pow(dia, 2.0) / 4.0;
-		double area = 3.1415926535897931 * Math.Pow(dia, 2.0) / 2.0 + 3.1415926535897931 * dia * length;
+		double volume = Math.PI * length * Math.Pow(dia, 2.0) / 4.0;
+		double area = Math.PI * Math.Pow(dia, 2.0) / 2.0 + Math.PI * dia * length;
 		result = 3.0 * volume / area;
 		return result;
 	}
@@ -53,13 +53,13 @@ public class ThermalCalculator {
 	// Calculations for spherical geometries
 	public static double CalcSphMass(double dens, double dia) {
 		double result;
-		result = dens * 3.1415926535897931 * Math.Pow(dia, 3.0) / 6.0;
+		result = dens * Math.PI * Math.Pow(dia, 3.0) / 6.0;
 		return result;
 	}
 	public static double CalcSphRv(double dia) {
 		double result = 0;
-		double volume = 3.1415926535897931 * Math.Pow(dia, 3.0) / 6.0;
-		double area = 3.1415926535897931 * Math.Pow(dia, 2.0);
+		double volume = Math.PI * Math.Pow(dia, 3.0) / 6.0;
+		double area = Math.PI * Math.Pow(dia, 2.0);
 		result = 3.0 * volume / area;
 		return result;
 	}
@@ -79,17 +79,17 @@ public class ThermalCalculator {
 	}
 	public static double CalcCylArea(double length, double dia) {
 		double result;
-		result = 3.1415926535897931 * Math.Pow(dia, 2.0) / 2.0 + 3.1415926535897931 * dia * length;
+		result = Math.PI * Math.Pow(dia, 2.0) / 2.0 + Math.PI * dia * length;
 		return result;
 	}
 	public static double CalcAnCylArea(double length, double dout, double din) {
 		double result;
-		result = 3.1415926535897931 * (Math.Pow(dout, 2.0) - Math.Pow(din, 2.0)) / 2.0 + 3.1415926535897931 * (dout + din) * length;
+		result = Math.PI * (Math.Pow(dout, 2.0) - Math.Pow(din, 2.0)) / 2.0 + Math.PI * (dout + din) * length;
 		return result;
 	}
 	public static double CalcSphArea(double dia) {
 		double result;
-		result = 3.1415926535897931 * Math.Pow(dia, 2.0);
+		result = Math.PI * Math.Pow(dia, 2.0);
 		return result;
 	}
 
@@ -333,7 +333,7 @@ public class ThermalCalculator {
 		double curReN = CalcReN(gtype, gvel, atemp, intoft(dia));
 		if (jettype == 1) {
 			// Round jet
-			f = 0.7853981633974483 * Math.Pow(dia, 2.0) / Math.Pow(space, 2.0);
+			f = Math.PI / 4.0 * Math.Pow(dia, 2.0) / Math.Pow(space, 2.0);
 			curNuN = CalcNuNJetRound(gtype, atemp, curReN, f, hdRatio);
 		} else if (jettype == 2) {
 			// Slot jet
@@ -361,17 +361,11 @@ public class ThermalCalculator {
 		double[] Ct2;
 		double Tktemp;
 		double Tsktemp;
-		double[] offsets = new double[2];
-		offsets[0] = 460.0;
-		offsets[1] = 273.0;
-		Ct1 = offsets;
-		double[] constants = new double[2];
-		constants[0] = 1.714E-09;
-		constants[1] = 5.6697E-08;
-		Ct2 = constants;
+		Ct1 = new double[] {460.0, 273.0};
+		Ct2 = new double[] {1.714E-09, 5.6697E-08};
 		Tktemp = gtemp + Ct1[0];
 		Tsktemp = Avg(itemp, ftemp) + Ct1[0];
-		return (double)(em * Ct2[0] * (Math.Pow(Tktemp, 2.0) + Math.Pow(Tsktemp, 2.0)) * (Tktemp + Tsktemp));
+		return em * Ct2[0] * (Math.Pow(Tktemp, 2.0) + Math.Pow(Tsktemp, 2.0)) * (Tktemp + Tsktemp);
 	}
 	public static double Calchrad2(double sf, double parttemp, double furntemp) {
 		double hrad = 0;
@@ -379,14 +373,8 @@ public class ThermalCalculator {
 		double[] Ct2;
 		double Tktemp;
 		double Tsktemp;
-		double[] offsets = new double[2];
-		offsets[0] = 460.0;
-		offsets[1] = 273.0;
-		Ct1 = offsets;
-		double[] constants = new double[2];
-		constants[0] = 1.714E-09;
-		constants[1] = 5.6697E-08;
-		Ct2 = constants;
+		Ct1 = new double[] {460.0, 273.0};
+		Ct2 = new double[] {1.714E-09, 5.6697E-08};
 		Tktemp = furntemp + Ct1[0];
 		Tsktemp = parttemp + Ct1[0];
 		hrad = sf * Ct2[0] * (Math.Pow(Tktemp, 2.0) + Math.Pow(Tsktemp, 2.0)) * (Tktemp + Tsktemp);
@@ -398,7 +386,7 @@ public class ThermalCalculator {
 		double Tktemp, Tsktemp;
 		Tktemp = gtemp + Ct1;
 		Tsktemp = Avg(itemp, ftemp) + Ct1;
-		return (double)(em * Ct2 * (Math.Pow(Tktemp, 2.0) + Math.Pow(Tsktemp, 2.0)) * (Tktemp + Tsktemp));
+		return em * Ct2 * (Math.Pow(Tktemp, 2.0) + Math.Pow(Tsktemp, 2.0)) * (Tktemp + Tsktemp);
 	}
 
 	// Biot Modulus Estimation
@@ -427,10 +415,7 @@ public class ThermalCalculator {
 	public static double ConvL(int utype, double len) {
 		double[] uFac;
 		double uVal;
-		double[] factors = new double[2];
-		factors[0] = 12.0;
-		factors[1] = 30.48;
-		uFac = factors;
+		uFac = new double[] {12.0, 30.48};
 		uVal = uFac[utype];
 		return len / uVal;
 	}
@@ -534,7 +519,7 @@ public class ThermalCalculator {
 			cval = -Math.Log(tht / cx) / Math.Pow(lmx, 2.0);
 			hval = 60 * cval * Math.Pow(lx, 2.0) / a;
 		}
-		return (double)hval;
+		return hval;
 	}
 	// Theta after heat up time calc using small Biot Number (others)
 	public static double calc_theta(double a, double tm, double lx, double cx, double lmx) {
@@ -546,7 +531,7 @@ public class ThermalCalculator {
 			g = a * (tm / 60) / Math.Pow(lx, 2.0);
 			utempval = cx * Math.Exp(-Math.Pow(lmx, 2.0) * g);
 		}
-		return (double)utempval;
+		return utempval;
 	}
 	// Theta after heat up time calc using large Biot Number (lumped method)
 	public static double calc_theta_LM(double mass, double area, double cp, double htc, double dtime) {
@@ -579,7 +564,7 @@ public class ThermalCalculator {
 
 	}
 	public static double erfc(double x) {
-		return 1.0f - erf(x);
+		return 1.0 - erf(x);
 	}
 
 	// Theta after heat up time calc for sandwich using small Biot Number (others)
@@ -721,7 +706,7 @@ public class ThermalCalculator {
 	public static double interpolate(double[] xarray, double[] yarray, int ninp, double xv) {
 		int i = 0;
 		double m;
-		m = (double)xv;
+		m = xv;
 		double interpolate = 0;
 		if (m <= xarray[0]) {
 			interpolate = yarray[0];

@@ -13,21 +13,20 @@ namespace HeatLossCalcNu
         {
             double[] ktemp1 = { 100, 500, 1000, 1500, 2000, 2500 };
             double[] ktemp2 = { 200, 400, 600, 800, 1000, 1200, 1400,1800 };
-            double afc = 0;
+            double kmat = 0;
 
-            int flDORMTemp1 = 6;
-            int flDORMTemp2 = 8;
+            int nktemp1 = 6;
+            int nktemp2 = 8;
 
             //polynomial fit
             if (calctype == 1)
             {
-                afc = cf[0] + cf[1] * T + cf[2] * Math.Pow(T, 2) + cf[3] * Math.Pow(T, 3) + cf[4] * Math.Pow(T, 4) + cf[5] * Math.Pow(T, 5);
+                kmat = cf[0] + cf[1] * T + cf[2] * Math.Pow(T, 2) + cf[3] * Math.Pow(T, 3) + cf[4] * Math.Pow(T, 4) + cf[5] * Math.Pow(T, 5);
             }
-            else if (calctype == 2) { afc  = interpolate(ktemp1, cf, flDORMTemp1,T); }
-            else if (calctype == 3) { afc = interpolate(ktemp2, cf, flDORMTemp2, T); }
+            else if (calctype == 2) { kmat  = interpolate(ktemp1, cf, nktemp1,T); }
+            else if (calctype == 3) { kmat = interpolate(ktemp2, cf, nktemp2, T); }
 
-            double aihl2 = CondLayerSingle(T,afc,gtype,hpercent);
-            return aihl2;
+            return CondLayerSingle(T,kmat,gtype,hpercent);
         }
 
         //convert heat loss to line conductance or to flux
@@ -61,9 +60,9 @@ namespace HeatLossCalcNu
         //linear interpolation to calculate new y value for given x value
         public static double interpolate(double[] xarray, double[] yarray, int ninp, double xv)
         {
-            double af;
+            double slope;
             double x, y;
-            double ag;
+            double dx;
             int numout;
 
             bool extrap = true;
@@ -71,25 +70,25 @@ namespace HeatLossCalcNu
             numout = 0;
 
             //initialize
-            y = xv;
-            x = 0;
+            x = xv;
+            y = 0;
             //if x is less than lowest x value use lowest y value
-            if (y <= xarray[0])
+            if (x <= xarray[0])
             {
-                x = yarray[0];
+                y = yarray[0];
             }
             //if x is greater than greatest x value then extrapolate using last two points in table
-            else if (y > xarray[ninp - 1])
+            else if (x > xarray[ninp - 1])
             {
                 if (!extrap)
                 {
-                    x = yarray[ninp - 1];
+                    y = yarray[ninp - 1];
                 }
                 else
                 {
-                    af = (yarray[ninp - 1] - yarray[ninp - 2]) / (xarray[ninp - 1] - xarray[ninp - 2]);
-                    ag = y - xarray[ninp - 1];
-                    x = yarray[ninp - 1] + af * ag;
+                    slope = (yarray[ninp - 1] - yarray[ninp - 2]) / (xarray[ninp - 1] - xarray[ninp - 2]);
+                    dx = x - xarray[ninp - 1];
+                    y = yarray[ninp - 1] + slope * dx;
                     numout = 1;
                 }
             }
@@ -98,24 +97,23 @@ namespace HeatLossCalcNu
             {
                 for (int i = 1; i < ninp; i++)
                 {
-                    if (y <= xarray[i] && numout == 0)
+                    if (x <= xarray[i] && numout == 0)
                     {
-                        af = (yarray[i] - yarray[i - 1]) / (xarray[i] - xarray[i - 1]);
-                        ag = y - xarray[i - 1];
-                        x = yarray[i - 1] + af * ag;
+                        slope = (yarray[i] - yarray[i - 1]) / (xarray[i] - xarray[i - 1]);
+                        dx = x - xarray[i - 1];
+                        y = yarray[i - 1] + slope * dx;
                         numout = 1;
                     }
                 }
             }
 
-            return x;
+            return y;
         }
 
         //radiative heat transfer coefficient
         public static double Calchrad(double em, double gtemp, double stemp)
         {
 
-            double[] cheat;
             double[] chrad = new double[2];
             double[] ctemp = new double[2];
             double tgrel, tsrel;
@@ -123,12 +121,10 @@ namespace HeatLossCalcNu
             ctemp[0] = 460;
             ctemp[1] = 273;
 
-            cheat = ctemp;
-
             chrad[0] = 0.1714e-8;
             chrad[1] = 5.6697e-8;
-            tgrel = gtemp + cheat[0];
-            tsrel = stemp + cheat[0];
+            tgrel = gtemp + ctemp[0];
+            tsrel = stemp + ctemp[0];
 
             return em * chrad[0] * (Math.Pow(tgrel, 2) + Math.Pow(tsrel, 2)) * (tgrel + tsrel);
         }
@@ -137,14 +133,14 @@ namespace HeatLossCalcNu
         {
             double[] ktemp1 = { 500, 1000, 1500, 2000, 2500 };
             double[] conair = { 0.0246, 0.0329, 0.0423, 0.0519, 0.0578 };
-            double[] cprair = { 0.0287, 0.0539, 0.0895, 0.1324, 0.164 };
+            double[] viscair = { 0.0287, 0.0539, 0.0895, 0.1324, 0.164 };
 
-            double[] cpran = { 0.68, 0.689, 0.704, 0.705, 0.705 };
+            double[] pranair = { 0.68, 0.689, 0.704, 0.705, 0.705 };
 
-            double[] cgco = { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
-            double[] cprco = { 0.1943, 0.3675, 0.6232, 0.8576, 1.0921 };
+            double[] conh2 = { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
+            double[] visch2 = { 0.1943, 0.3675, 0.6232, 0.8576, 1.0921 };
 
-            double[] cprnco = { 0.672, 0.664, 0.703, 0.736, 0.766 };
+            double[] pranh2 = { 0.672, 0.664, 0.703, 0.736, 0.766 };
 
             double hcn, recn, visc, prn, grn, gv, hc;
 
@@ -153,14 +149,14 @@ namespace HeatLossCalcNu
             if (gtype == 0)
             {
                 hcn = interpolate(ktemp1, conair, 5, atemp);
-                prn = interpolate(ktemp1, cpran, 5, atemp);
-                visc = interpolate(ktemp1, cprair, 5, atemp);
+                prn = interpolate(ktemp1, pranair, 5, atemp);
+                visc = interpolate(ktemp1, viscair, 5, atemp);
             }
             else
             {
-                hcn = interpolate(ktemp1, cgco, 5, atemp);
-                visc = interpolate(ktemp1, cprco, 5, atemp);
-                prn = interpolate(ktemp1, cprnco, 5, atemp);
+                hcn = interpolate(ktemp1, conh2, 5, atemp);
+                visc = interpolate(ktemp1, visch2, 5, atemp);
+                prn = interpolate(ktemp1, pranh2, 5, atemp);
             }
 
 
@@ -180,12 +176,12 @@ namespace HeatLossCalcNu
             }
             else if (fctype == 0)
             {
-                double tmean = 1 / (atemp + 460);
+                double beta = 1 / (atemp + 460);
                 gv = 32.2 * 3600;
                 //vertical tube temp difference = 2*ptemp-Tair
                 double deltes = 2 * atemp - Tair;
                 //Grashof number
-                grn = gv * tmean * (deltes - Tair) * Math.Pow(len / 12, 3) / Math.Pow(visc, 2);
+                grn = gv * beta * (deltes - Tair) * Math.Pow(len / 12, 3) / Math.Pow(visc, 2);
                 hc = CALC_HTX_COEFF_F(wtype, hcn, len / 12, prn, grn);
             }
             return hc;
@@ -254,14 +250,14 @@ namespace HeatLossCalcNu
 
             double[] conair = { 0.0246, 0.0329, 0.0423, 0.0519, 0.0578 };
 
-            double[] cgairc = { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
-            double[] cgco = { 0.023, 0.0324, 0.0374, 0.0438, 0.0503 };
-            double[] cgco2 = { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
-            double[] cgch4 = { 0.0237, 0.0317, 0.04, 0.05, 0.06 };
+            double[] conh2 = { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
+            double[] conn2 = { 0.023, 0.0324, 0.0374, 0.0438, 0.0503 };
+            double[] conar = { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
+            double[] conco = { 0.0237, 0.0317, 0.04, 0.05, 0.06 };
 
-            double[] cgn2 = { 0.0205, 0.0324, 0.042, 0.051, 0.057 };
+            double[] conco2 = { 0.0205, 0.0324, 0.042, 0.051, 0.057 };
 
-            double[] cgh2 = { 0.0231, 0.0393, 0.048, 0.068, 0.075 };
+            double[] conh2o = { 0.0231, 0.0393, 0.048, 0.068, 0.075 };
 
 
             chgas = 12 * interpolate(ktemp1, conair, 5, tRef);
@@ -273,57 +269,57 @@ namespace HeatLossCalcNu
             else if (iGasType == 4)
             {
                 //Carbon Monoxide
-                cgas = 12 * interpolate(ktemp1, cgairc, 5, tRef);
+                cgas = 12 * interpolate(ktemp1, conh2, 5, tRef);
             }
             else if (iGasType == 5)
             {
                 //Nitrogen
-                cgas = 12 * interpolate(ktemp1, cgco, 5, tRef);
+                cgas = 12 * interpolate(ktemp1, conn2, 5, tRef);
             }
             else if (iGasType == 6)
             {
                 //Hydrogen
-                cgas = 12 * interpolate(ktemp1, cgco2, 5, tRef);
+                cgas = 12 * interpolate(ktemp1, conar, 5, tRef);
             }
             else if (iGasType == 7)
             {
                 //Methane and Nitrogen
-                cgas = 12 * (0.4f * interpolate(ktemp1, cgairc, 5, tRef) + 0.4f * interpolate(ktemp1, cgco, 5, tRef) + 0.2f * interpolate(ktemp1, cgch4, 5, tRef));
+                cgas = 12 * (0.4f * interpolate(ktemp1, conh2, 5, tRef) + 0.4f * interpolate(ktemp1, conn2, 5, tRef) + 0.2f * interpolate(ktemp1, conco, 5, tRef));
             }
             else if (iGasType == 8)
             {
                 //Hydrogen and Nitrogen
-                cgas = 12 * (0.15f * interpolate(ktemp1, cgairc, 5, tRef) + 0.82f * interpolate(ktemp1, cgco, 5, tRef) + 0.03f * interpolate(ktemp1, cgh2, 5, tRef));
+                cgas = 12 * (0.15f * interpolate(ktemp1, conh2, 5, tRef) + 0.82f * interpolate(ktemp1, conn2, 5, tRef) + 0.03f * interpolate(ktemp1, conh2o, 5, tRef));
             }
             else if (iGasType == 9)
             {
                 //Hydrogen, Nitrogen and Methane
-                cgas = 12 * (0.04f * interpolate(ktemp1, cgairc, 5, tRef) + 0.8f * interpolate(ktemp1, cgco, 5, tRef) + 0.03f * interpolate(ktemp1, cgch4, 5, tRef) + 0.13f * interpolate(ktemp1, cgn2, 5, tRef));
+                cgas = 12 * (0.04f * interpolate(ktemp1, conh2, 5, tRef) + 0.8f * interpolate(ktemp1, conn2, 5, tRef) + 0.03f * interpolate(ktemp1, conco, 5, tRef) + 0.13f * interpolate(ktemp1, conco2, 5, tRef));
             }
             else if (iGasType == 10)
             {
                 //Air and Nitrogen (95% nitrogen
-                cgas = 12 * (0.05f * interpolate(ktemp1, cgairc, 5, tRef) + 0.95f * interpolate(ktemp1, cgco, 5, tRef));
+                cgas = 12 * (0.05f * interpolate(ktemp1, conh2, 5, tRef) + 0.95f * interpolate(ktemp1, conn2, 5, tRef));
             }
             else if (iGasType == 1)
             {
                 //Air and Nitrogen (75% nitrogen
-                cgas = 12 * (0.25 * interpolate(ktemp1, cgairc, 5, tRef) + 0.75 * interpolate(ktemp1, cgco, 5, tRef));
+                cgas = 12 * (0.25 * interpolate(ktemp1, conh2, 5, tRef) + 0.75 * interpolate(ktemp1, conn2, 5, tRef));
             }
             else if (iGasType == 2)
             {
                 //Air and Nitrogen (50% nitrogen
-                cgas = 12 * (0.50 * interpolate(ktemp1, cgairc, 5, tRef) + 0.50 * interpolate(ktemp1, cgco, 5, tRef));
+                cgas = 12 * (0.50 * interpolate(ktemp1, conh2, 5, tRef) + 0.50 * interpolate(ktemp1, conn2, 5, tRef));
             }
             else if (iGasType == 3)
             {
                 //Air and Nitrogen (25% nitrogen
-                cgas = 12 * (0.75 * interpolate(ktemp1, cgairc, 5, tRef) + 0.25 * interpolate(ktemp1, cgco, 5, tRef));
+                cgas = 12 * (0.75 * interpolate(ktemp1, conh2, 5, tRef) + 0.25 * interpolate(ktemp1, conn2, 5, tRef));
             }
             else if (iGasType == 11)
             {
                 //Air and Nitrogen (x% nitrogen
-                cgas = 12 * (hpercent * interpolate(ktemp1, cgairc, 5, tRef) + (1-hpercent) * interpolate(ktemp1, cgco, 5, tRef));
+                cgas = 12 * (hpercent * interpolate(ktemp1, conh2, 5, tRef) + (1-hpercent) * interpolate(ktemp1, conn2, 5, tRef));
             }
 
             //cgas = thermal conductivity of gas
@@ -345,15 +341,15 @@ namespace HeatLossCalcNu
 
             double[] ktemp1 = { 500, 1000, 1500, 2000, 2500 };
             double[] conair = {0.0246, 0.0329, 0.0423, 0.0519, 0.0578 };
-            double[] cgairc = { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
-            double[] cgco = { 0.023, 0.0324, 0.0374, 0.0438, 0.0503 };
-            double[] cgco2 = { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
+            double[] conh2 = { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
+            double[] conn2 = { 0.023, 0.0324, 0.0374, 0.0438, 0.0503 };
+            double[] conar = { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
 
-            double[] cgch4 = { 0.0237, 0.0317, 0.04, 0.05, 0.06 };
+            double[] conco = { 0.0237, 0.0317, 0.04, 0.05, 0.06 };
 
-            double[] cgn2 = { 0.0205, 0.0324, 0.042, 0.051, 0.057 };
+            double[] conco2 = { 0.0205, 0.0324, 0.042, 0.051, 0.057 };
 
-            double[] cgh2 = { 0.0231, 0.0393, 0.048, 0.068, 0.075 };
+            double[] conh2o = { 0.0231, 0.0393, 0.048, 0.068, 0.075 };
 
             chgas = 12 * interpolate(ktemp1, conair, 5, tRef);
 
@@ -363,43 +359,43 @@ namespace HeatLossCalcNu
             }
             else if (iGasType == 2)
             {
-                cl = 12 * interpolate(ktemp1, cgairc, 5, tRef);
+                cl = 12 * interpolate(ktemp1, conh2, 5, tRef);
             }
             else if (iGasType == 3)
             {
-                cl = 12 * interpolate(ktemp1, cgco, 5, tRef);
+                cl = 12 * interpolate(ktemp1, conn2, 5, tRef);
             }
             else if (iGasType == 4)
             {
-                cl = 12 * interpolate(ktemp1, cgco2, 5, tRef);
+                cl = 12 * interpolate(ktemp1, conar, 5, tRef);
             }
             else if (iGasType == 5)
             {
-                cl = 12 * (0.4f * interpolate(ktemp1, cgairc, 5, tRef) + 0.4f * interpolate(ktemp1, cgco, 5, tRef) + 0.2f * interpolate(ktemp1, cgch4, 5, tRef));
+                cl = 12 * (0.4f * interpolate(ktemp1, conh2, 5, tRef) + 0.4f * interpolate(ktemp1, conn2, 5, tRef) + 0.2f * interpolate(ktemp1, conco, 5, tRef));
             }
             else if (iGasType == 6)
             {
-                cl = 12 * (0.15f * interpolate(ktemp1, cgairc, 5, tRef) + 0.82f * interpolate(ktemp1, cgco, 5, tRef) + 0.03f * interpolate(ktemp1, cgh2, 5, tRef));
+                cl = 12 * (0.15f * interpolate(ktemp1, conh2, 5, tRef) + 0.82f * interpolate(ktemp1, conn2, 5, tRef) + 0.03f * interpolate(ktemp1, conh2o, 5, tRef));
             }
             else if (iGasType == 7)
             {
-                cl = 12 * (0.04f * interpolate(ktemp1, cgairc, 5, tRef) + 0.8f * interpolate(ktemp1, cgco, 5, tRef) + 0.03f * interpolate(ktemp1, cgch4, 5, tRef) + 0.13f * interpolate(ktemp1, cgn2, 5, tRef));
+                cl = 12 * (0.04f * interpolate(ktemp1, conh2, 5, tRef) + 0.8f * interpolate(ktemp1, conn2, 5, tRef) + 0.03f * interpolate(ktemp1, conco, 5, tRef) + 0.13f * interpolate(ktemp1, conco2, 5, tRef));
             }
             else if (iGasType == 8)
             {
-                cl = 12 * (0.05f * interpolate(ktemp1, cgairc, 5, tRef) + 0.95f * interpolate(ktemp1, cgco, 5, tRef));
+                cl = 12 * (0.05f * interpolate(ktemp1, conh2, 5, tRef) + 0.95f * interpolate(ktemp1, conn2, 5, tRef));
             }
             else if (iGasType == 9)
             {
-                cl = 12 * (0.25 * interpolate(ktemp1, cgairc, 5, tRef) + 0.75 * interpolate(ktemp1, cgco, 5, tRef));
+                cl = 12 * (0.25 * interpolate(ktemp1, conh2, 5, tRef) + 0.75 * interpolate(ktemp1, conn2, 5, tRef));
             }
             else if (iGasType == 10)
             {
-                cl = 12 * (0.5 * interpolate(ktemp1, cgairc, 5, tRef) + 0.5 * interpolate(ktemp1, cgco, 5, tRef));
+                cl = 12 * (0.5 * interpolate(ktemp1, conh2, 5, tRef) + 0.5 * interpolate(ktemp1, conn2, 5, tRef));
             }
             else if (iGasType == 11)
             {
-                cl = 12 * (0.75 * interpolate(ktemp1, cgairc, 5, tRef) + 0.25 * interpolate(ktemp1, cgco, 5, tRef));
+                cl = 12 * (0.75 * interpolate(ktemp1, conh2, 5, tRef) + 0.25 * interpolate(ktemp1, conn2, 5, tRef));
             }
 
             for (int i = 1; i <= numData; i++)
@@ -451,7 +447,7 @@ namespace HeatLossCalcNu
         {
             int numdel = 0;
             int ncond;
-            double hizz, hrad, rair, th1, heatloss = 0.0, hangc;
+            double hradin, hrad, hconvout, heatloss = 0.0, hconvin;
             //characteristic length for convection
             double charlen = 36;
 
@@ -484,15 +480,14 @@ namespace HeatLossCalcNu
                 double radout = 0.0;
 
                 hrad = Calchrad(emiss, pout, tc);
-                hizz = Calchrad(emiss, th, pin);
+                hradin = Calchrad(emiss, th, pin);
 
                 double gtempin = Avg(tref[0], th);
                 double gtempout = Avg(tref[numdel], tc);
 
 
-                rair = avel;
-                hangc = Calchconv(gtype, 1, wtype, 100, gtempin, th, charlen);
-                th1 = Calchconv(0, fctype, wtype, rair, gtempout, tc, charlen);
+                hconvin = Calchconv(gtype, 1, wtype, 100, gtempin, th, charlen);
+                hconvout = Calchconv(0, fctype, wtype, avel, gtempout, tc, charlen);
                 double[] tpavg = new double[numdel];
                 for (int j = 0; j < numdel; j++)
                 {
@@ -500,7 +495,7 @@ namespace HeatLossCalcNu
                 }
 
                 double[] stemp = new double[ncond];
-                double[] legth;
+                double[] radius;
                 double denum;
                 double[] resist = new double[numdel];
                 double resin = 0.0;
@@ -509,7 +504,7 @@ namespace HeatLossCalcNu
 
                 if (shtype == 1)
                 {
-                    legth = new double[numdel];
+                    radius = new double[numdel];
                     for (int j = 0; j < numl; j++)
                     {
                         if (j == 0)
@@ -528,20 +523,20 @@ namespace HeatLossCalcNu
                         {
                             if (j == 0 && l == 0)
                             {
-                                legth[ncnt + l] = sr + delx;
-                                resist[ncnt + l] = 12.0 * Math.Log(legth[ncnt + l] / sr) / (2 * Math.PI * SSHLoss.kcalc(tpavg[ncnt + l], stemp, gtype, condcalc, hpercent));
-                                radout = legth[ncnt + l];
+                                radius[ncnt + l] = sr + delx;
+                                resist[ncnt + l] = 12.0 * Math.Log(radius[ncnt + l] / sr) / (2 * Math.PI * SSHLoss.kcalc(tpavg[ncnt + l], stemp, gtype, condcalc, hpercent));
+                                radout = radius[ncnt + l];
                             }
                             else
                             {
-                                legth[ncnt + l] = legth[ncnt + l - 1] + delx;
-                                resist[ncnt + l] = 12.0 * Math.Log(legth[ncnt + l] / legth[ncnt + l - 1]) / (2 * Math.PI * SSHLoss.kcalc(tpavg[ncnt + l], stemp, gtype, condcalc, hpercent));
-                                radout = legth[ncnt + l];
+                                radius[ncnt + l] = radius[ncnt + l - 1] + delx;
+                                resist[ncnt + l] = 12.0 * Math.Log(radius[ncnt + l] / radius[ncnt + l - 1]) / (2 * Math.PI * SSHLoss.kcalc(tpavg[ncnt + l], stemp, gtype, condcalc, hpercent));
+                                radout = radius[ncnt + l];
                             }
                         }
                     }
-                    resin = 12.0 / (2 * Math.PI * (hangc + hizz) * sr);
-                    resout = 12.0 / (2 * Math.PI * (th1 + hrad) * radout);
+                    resin = 12.0 / (2 * Math.PI * (hconvin + hradin) * sr);
+                    resout = 12.0 / (2 * Math.PI * (hconvout + hrad) * radout);
                 }
                 else
                 {
@@ -564,8 +559,8 @@ namespace HeatLossCalcNu
                             resist[ncnt + l] = delx / SSHLoss.kcalc(tpavg[ncnt + l], stemp, gtype, condcalc, hpercent);
                         }
                     }
-                    resin = 1 / (hangc + hizz);
-                    resout = 1 / (th1 + hrad);
+                    resin = 1 / (hconvin + hradin);
+                    resout = 1 / (hconvout + hrad);
                 }
 
                 denum = 0.0;

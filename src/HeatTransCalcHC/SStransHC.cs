@@ -14,37 +14,37 @@ namespace HeatTransCalcHC
 
         public static double interpolate(double[] xarray, double[] yarray, int ninp, double xv)
         {
-            double slope, result, delt, dx;
+            double yv, xx, slope, dx;
             int i = 0;
 
-            result = xv;
-            slope = 0;
-            if (result <= xarray[0])
+            xx = xv;
+            yv = 0;
+            if (xx <= xarray[0])
             {
-                slope = yarray[0];
+                yv = yarray[0];
             }
-            else if (result > xarray[ninp - 1])
+            else if (xx > xarray[ninp - 1])
             {
-                slope = yarray[ninp - 1];
+                yv = yarray[ninp - 1];
             }
             else 
             {
                 for (int j = 1; j < ninp; j++)
                 {
-                    if (result <= xarray[j])
+                    if (xx <= xarray[j])
                     {
                         if (i == 0)
                         {
-                            delt = (yarray[j] - yarray[j - 1]) / (xarray[j] - xarray[j - 1]);
-                            dx = result - xarray[j - 1];
-                            slope = yarray[j - 1] + delt * dx;
+                            slope = (yarray[j] - yarray[j - 1]) / (xarray[j] - xarray[j - 1]);
+                            dx = xx - xarray[j - 1];
+                            yv = yarray[j - 1] + slope * dx;
                             i = 1;
                         }
                     }
                 }
             }
             
-            return slope;
+            return yv;
         }
 
 
@@ -54,23 +54,23 @@ namespace HeatTransCalcHC
         {
 
             double[] tnew;
-            double thick, conv, rad, convb;
+            double hconvin, hconvout, hradin, hradout;
             double tmean, smean;
 
             double top0, topn;
-            double asmd = 36;
-            double tempval;
+            double charlen = 36;
+            double hin;
             double kfl, kfr, kfs;
 
-            rad = HeatLossCalcNu.SSHLoss.Calchrad(emiss, thot, told[0]);
-            convb = HeatLossCalcNu.SSHLoss.Calchrad(emiss, told[nnodes - 1], tcold);
+            hradin = HeatLossCalcNu.SSHLoss.Calchrad(emiss, thot, told[0]);
+            hradout = HeatLossCalcNu.SSHLoss.Calchrad(emiss, told[nnodes - 1], tcold);
             tmean = Avg(told[0], thot);
             smean = Avg(told[nnodes - 1], tcold);
-            thick = HeatLossCalcNu.SSHLoss.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, asmd);
-            conv = HeatLossCalcNu.SSHLoss.Calchconv(0, fctype, wtype, avel, smean, tcold, asmd);
-            tempval = rad + thick; ;
-            top0 = 1 + tempval * disnode / (1 * 1 * kl[0]);
-            topn = 1 + (convb + conv) * disnode / (1 * 1 * kl[nnodes - 1]);
+            hconvin = HeatLossCalcNu.SSHLoss.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, charlen);
+            hconvout = HeatLossCalcNu.SSHLoss.Calchconv(0, fctype, wtype, avel, smean, tcold, charlen);
+            hin = hradin + hconvin;
+            top0 = 1 + hin * disnode / (1 * 1 * kl[0]);
+            topn = 1 + (hradout + hconvout) * disnode / (1 * 1 * kl[nnodes - 1]);
             double[] alfa = new double[nnodes];                                 // alfa() as double, eq. to alpha in theory
 
             for (int k = 0; k < nnodes; k++)
@@ -94,17 +94,17 @@ namespace HeatTransCalcHC
                 }
             }
 
-            double[] delx = new double[nnodes];
+            double[] fo = new double[nnodes];
 
             for (int k = 0; k < nnodes; k++)
             {
-                delx[k] = (alfa[k] * dtsec * 144) / (System.Math.Pow(disnode, 2) * 3600);
+                fo[k] = (alfa[k] * dtsec * 144) / (System.Math.Pow(disnode, 2) * 3600);
             }
 
             // Boundary source terms
 
-            double dummy = 4 * delx[0] * (tempval) * disnode * thot / (1 * 1 * kl[0]);
-            double odummy = 4 * delx[nnodes - 1] * (convb + conv) * disnode * tcold / (1 * 1 * kl[nnodes - 1]);
+            double srcin = 4 * fo[0] * (hin) * disnode * thot / (1 * 1 * kl[0]);
+            double srcout = 4 * fo[nnodes - 1] * (hradout + hconvout) * disnode * tcold / (1 * 1 * kl[nnodes - 1]);
 
             double[,] xold = new double[nnodes, nnodes];
             double[,] x = new double[nnodes, 1];
@@ -125,26 +125,26 @@ namespace HeatTransCalcHC
                 }
             }
             
-            aa[0] = 2 + 2 * (delx[0]) * (top0); 
-            xold[0, 0] = (2 - 2 * delx[0] * top0);
-            aa[nnodes - 1] = 2 + 2 * (delx[nnodes - 1]) * (topn);
-            xold[nnodes - 1, nnodes - 1] = (2 - 2 * delx[nnodes - 1] * topn);
+            aa[0] = 2 + 2 * (fo[0]) * (top0); 
+            xold[0, 0] = (2 - 2 * fo[0] * top0);
+            aa[nnodes - 1] = 2 + 2 * (fo[nnodes - 1]) * (topn);
+            xold[nnodes - 1, nnodes - 1] = (2 - 2 * fo[nnodes - 1] * topn);
 
             for (int jj = 1; jj < nnodes - 1; jj++)
             {
-                bb[jj] = -1 * delx[jj];
-                cc[jj] = -1 * delx[jj];
-                aa[jj] = 2 * (1 + delx[jj]);
-                xold[jj, jj] = 2 * (1 - delx[jj]);
-                xold[jj, jj + 1] =  delx[jj];
-                xold[jj, jj - 1] =  delx[jj];
+                bb[jj] = -1 * fo[jj];
+                cc[jj] = -1 * fo[jj];
+                aa[jj] = 2 * (1 + fo[jj]);
+                xold[jj, jj] = 2 * (1 - fo[jj]);
+                xold[jj, jj + 1] =  fo[jj];
+                xold[jj, jj - 1] =  fo[jj];
             }
 
-            bb[0] = -2 * delx[0];
-            cc[nnodes - 1] = -2 * delx[nnodes - 1];
+            bb[0] = -2 * fo[0];
+            cc[nnodes - 1] = -2 * fo[nnodes - 1];
 
-            xold[0, 1] = 2 * delx[0];
-            xold[nnodes - 1, nnodes - 2] = 2 * delx[nnodes - 1]; 
+            xold[0, 1] = 2 * fo[0];
+            xold[nnodes - 1, nnodes - 2] = 2 * fo[nnodes - 1]; 
             
             // Populate 
             for (int i = 0; i < nnodes; i++)
@@ -156,15 +156,14 @@ namespace HeatTransCalcHC
           
             xn = matmult(xold, x, nnodes);
 
-            dd1[0] = xn[0, 0] + dummy;
-            dd1[nnodes - 1] = (xn[nnodes - 1, 0]) + odummy;
+            dd1[0] = xn[0, 0] + srcin;
+            dd1[nnodes - 1] = (xn[nnodes - 1, 0]) + srcout;
 
             for (int i = 1; i < nnodes - 1; i++)
             {
                 dd1[i] = xn[i, 0];
             }
 
-            tnew = new double[nnodes];
             tnew = thomas_alg(cc, aa, bb, dd1, nnodes);
             return tnew;
 
@@ -177,21 +176,21 @@ namespace HeatTransCalcHC
         {
 
             double[] tnew;
-            double thick, conv, hrad, convb;
+            double hconvin, hconvout, hradin, hradout;
             double tmean, smean;
 
             double top0, topn;
-            double asmd = 36;
-            double tempval, tempvalb;
+            double charlen = 36;
+            double hin, hout;
 
-            hrad = HeatLossCalcNu.SSHLoss.Calchrad(emiss, thot, told[0]);
-            convb = HeatLossCalcNu.SSHLoss.Calchrad(emiss, told[nnodes - 1], tcold);
+            hradin = HeatLossCalcNu.SSHLoss.Calchrad(emiss, thot, told[0]);
+            hradout = HeatLossCalcNu.SSHLoss.Calchrad(emiss, told[nnodes - 1], tcold);
             tmean = Avg(told[0], thot);
             smean = Avg(told[nnodes - 1], tcold);
-            thick = HeatLossCalcNu.SSHLoss.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, asmd);
-            conv = HeatLossCalcNu.SSHLoss.Calchconv(0, fctype, wtype, avel, smean, tcold, asmd);
-            tempval = hrad + thick; ;
-            tempvalb = convb + conv;
+            hconvin = HeatLossCalcNu.SSHLoss.Calchconv(gtype, 1, wtype, 100.00, tmean, thot, charlen);
+            hconvout = HeatLossCalcNu.SSHLoss.Calchconv(0, fctype, wtype, avel, smean, tcold, charlen);
+            hin = hradin + hconvin;
+            hout = hradout + hconvout;
 
             double[] alfa = new double[nnodes];                                 // alfa() as double, eq. to alpha in theory
             for (int k = 0; k < nnodes; k++)
@@ -199,23 +198,23 @@ namespace HeatTransCalcHC
                 alfa[k] = kl[k] * 1 / (cpl[k] * rhol[k] * 1 * 12);
             }
 
-            double[] delx = new double[nnodes];
+            double[] fo = new double[nnodes];
             double[] beta = new double[nnodes];
-            double[] deltaxy = new double[nnodes];
+            double[] radius = new double[nnodes];
             for (int k = 0; k < nnodes; k++)
             {
-                deltaxy[k] = rad + (disnode * k);
-                delx[k] = (alfa[k] * dtsec * 144) / (System.Math.Pow(disnode, 2) * 3600);
-                beta[k] = (alfa[k] * dtsec * 144) / (2 * disnode * deltaxy[k] * 3600);
+                radius[k] = rad + (disnode * k);
+                fo[k] = (alfa[k] * dtsec * 144) / (System.Math.Pow(disnode, 2) * 3600);
+                beta[k] = (alfa[k] * dtsec * 144) / (2 * disnode * radius[k] * 3600);
             }
 
-            top0 = 1 + tempval * disnode * (delx[0] - beta[0]) / (delx[0] * 1 * 1 * kl[0]);
-            topn = 1 + tempvalb * disnode * (delx[nnodes - 1] - beta[nnodes - 1]) / (delx[nnodes - 1] * 1 * 1 * kl[nnodes - 1]);
+            top0 = 1 + hin * disnode * (fo[0] - beta[0]) / (fo[0] * 1 * 1 * kl[0]);
+            topn = 1 + hout * disnode * (fo[nnodes - 1] - beta[nnodes - 1]) / (fo[nnodes - 1] * 1 * 1 * kl[nnodes - 1]);
 
             // Boundary source terms
 
-            double dummy = 4 * (delx[0] - beta[0]) * tempval * disnode * thot / (1 * 1 * kl[0]);
-            double odummy = 4 * (delx[nnodes - 1] - beta[nnodes - 1]) * tempvalb * disnode * tcold / (1 * 1 * kl[nnodes - 1]);
+            double srcin = 4 * (fo[0] - beta[0]) * hin * disnode * thot / (1 * 1 * kl[0]);
+            double srcout = 4 * (fo[nnodes - 1] - beta[nnodes - 1]) * hout * disnode * tcold / (1 * 1 * kl[nnodes - 1]);
 
             double[,] xold = new double[nnodes, nnodes];
             double[,] x = new double[nnodes, 1];
@@ -235,26 +234,26 @@ namespace HeatTransCalcHC
                 }
             }
 
-            aa[0] = 2 + 2 * (delx[0]) * (top0);
-            xold[0, 0] = (2 - 2 * delx[0] * top0);
-            aa[nnodes - 1] = 2 + 2 * (delx[nnodes - 1]) * (topn);
-            xold[nnodes - 1, nnodes - 1] = (2 - 2 * delx[nnodes - 1] * topn);
+            aa[0] = 2 + 2 * (fo[0]) * (top0);
+            xold[0, 0] = (2 - 2 * fo[0] * top0);
+            aa[nnodes - 1] = 2 + 2 * (fo[nnodes - 1]) * (topn);
+            xold[nnodes - 1, nnodes - 1] = (2 - 2 * fo[nnodes - 1] * topn);
 
             for (int jj = 1; jj < nnodes - 1; jj++)
             {
-                bb[jj] = -1 * (delx[jj] - beta[jj]);
-                cc[jj] = -1 * (delx[jj] + beta[jj]);
-                aa[jj] = 2 * (1 +  delx[jj]);
-                xold[jj, jj] = 2 * (1 -  delx[jj]);
-                xold[jj, jj + 1] = (delx[jj] - beta[jj]);
-                xold[jj, jj - 1] = (delx[jj] + beta[jj]);
+                bb[jj] = -1 * (fo[jj] - beta[jj]);
+                cc[jj] = -1 * (fo[jj] + beta[jj]);
+                aa[jj] = 2 * (1 +  fo[jj]);
+                xold[jj, jj] = 2 * (1 -  fo[jj]);
+                xold[jj, jj + 1] = (fo[jj] - beta[jj]);
+                xold[jj, jj - 1] = (fo[jj] + beta[jj]);
             }
 
-            bb[0] = -2 * (delx[0] );
-            cc[nnodes - 1] = -2 * (delx[nnodes - 1] );
+            bb[0] = -2 * (fo[0] );
+            cc[nnodes - 1] = -2 * (fo[nnodes - 1] );
 
-            xold[0, 1] = 2 * (delx[0]);
-            xold[nnodes - 1, nnodes - 2] = 2 * (delx[nnodes - 1]);
+            xold[0, 1] = 2 * (fo[0]);
+            xold[nnodes - 1, nnodes - 2] = 2 * (fo[nnodes - 1]);
 
             // Populate 
             for (int i = 0; i < nnodes; i++)
@@ -267,15 +266,14 @@ namespace HeatTransCalcHC
             
             xn = matmult(xold, x, nnodes);
 
-            dd1[0] = xn[0, 0] + dummy;
-            dd1[nnodes - 1] = (xn[nnodes - 1, 0]) + odummy;
+            dd1[0] = xn[0, 0] + srcin;
+            dd1[nnodes - 1] = (xn[nnodes - 1, 0]) + srcout;
 
             for (int i = 1; i < nnodes - 1; i++)
             {
                 dd1[i] = xn[i, 0];
             }
 
-            tnew = new double[nnodes];
             tnew = thomas_alg(cc, aa, bb, dd1, nnodes);
             return tnew;
 

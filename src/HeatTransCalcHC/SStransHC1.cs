@@ -7,7 +7,7 @@ namespace HeatTransCalcHC
                             int fctype, int shtype, int gtype, int wtype, double vft, double vfb)
         {
             double[] tnew;
-            double[] co2;
+            double[] mass;
             double[] tf;
             double[] delx;
             double[,] au;
@@ -26,7 +26,7 @@ namespace HeatTransCalcHC
             double dely;
             int nYvar = 3;
 
-            double asmd = 36;
+            double charlen = 36;
 
             nnode = nnodesy;
             dely = disnodey;
@@ -35,7 +35,7 @@ namespace HeatTransCalcHC
 
             // Define Arrays
             tnew = new double[nnode];
-            co2 = new double[nnode];
+            mass = new double[nnode];
             tf = new double[nnode];
             delx = new double[nnode];
             au = new double[nnode, nYvar];
@@ -73,7 +73,7 @@ namespace HeatTransCalcHC
                 //---------------------------------------
                 if (i == nnode - 1)
                 {
-                    convb = htcoeff.Calchrad(trbtm, told[i], tbot) + htcoeff.Calchconv(0, 0, wtype, avel, Utility.Avg(tbot, told[i]), tbot, asmd);
+                    convb = htcoeff.Calchrad(trbtm, told[i], tbot) + htcoeff.Calchconv(0, 0, wtype, avel, Utility.Avg(tbot, told[i]), tbot, charlen);
 
                     convbot = convb / (12 * 43200);
                 }
@@ -85,7 +85,7 @@ namespace HeatTransCalcHC
                 if (i == 0)
                 {
                     convb = htcoeff.Calchrad(trtop, told[i], ttop) + htcoeff.Calchconv(gtype, fctype, 0, avel,
-                                         Utility.Avg(ttop, told[i]), ttop, asmd);
+                                         Utility.Avg(ttop, told[i]), ttop, charlen);
 
                     conv = convb / (12 * 43200);
                 }
@@ -96,7 +96,7 @@ namespace HeatTransCalcHC
                     a1 = A1(dely);
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a1 * kfr;
-                    co2[i] = 0.5 * (rhol + rhor) * v1;
+                    mass[i] = 0.5 * (rhol + rhor) * v1;
                     tf[i] = 0.5 * (rhol * cpl + rhor * cpr) * v1;
                 }
                 else if (i == 0)                   // For the top node
@@ -106,7 +106,7 @@ namespace HeatTransCalcHC
                     a1 = A1(dely);
                     au[i, 1] = a1 * kfr;
                     au[i, 0] = a4 * conv;
-                    co2[i] = 0.5 * rhor * v1;
+                    mass[i] = 0.5 * rhor * v1;
                     tf[i] = 0.5 * rhor * v1 * cpr;
 
                 }
@@ -117,7 +117,7 @@ namespace HeatTransCalcHC
                     a1 = A1(dely);
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a4 * convbot;
-                    co2[i] = 0.5 * rhol * v1;
+                    mass[i] = 0.5 * rhol * v1;
                     tf[i] = 0.5 * rhol * v1 * cpl;
                 }
 
@@ -182,7 +182,7 @@ namespace HeatTransCalcHC
                                    double pdim)
         {
             double[] tnew;
-            double[] co2;
+            double[] mass;
             double[] tf;
             double[] delx;
             double[,] au;
@@ -207,7 +207,7 @@ namespace HeatTransCalcHC
 
             // Define Arrays
             tnew = new double[nnode];
-            co2 = new double[nnode];
+            mass = new double[nnode];
             tf = new double[nnode];
             delx = new double[nnode];
             au = new double[nnode, nYvar];
@@ -268,7 +268,7 @@ namespace HeatTransCalcHC
                     a1 = A1(dely);
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a1 * kfr;
-                    co2[i] = 0.5 * (rhol + rhor) * v1;
+                    mass[i] = 0.5 * (rhol + rhor) * v1;
                     tf[i] = 0.5 * (rhol * cpl + rhor * cpr) * v1;
                 }
                 else if (i == 0)                   // For the top node
@@ -278,7 +278,7 @@ namespace HeatTransCalcHC
                     a1 = A1(dely);
                     au[i, 1] = a1 * kfr;
                     au[i, 0] = a4 * conv;
-                    co2[i] = 0.5 * rhor * v1;
+                    mass[i] = 0.5 * rhor * v1;
                     tf[i] = 0.5 * rhor * v1 * cpr;
 
                 }
@@ -289,7 +289,7 @@ namespace HeatTransCalcHC
                     a1 = A1(dely);
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a4 * convbot;
-                    co2[i] = 0.5 * rhol * v1;
+                    mass[i] = 0.5 * rhol * v1;
                     tf[i] = 0.5 * rhol * v1 * cpl;
                 }
 
@@ -355,7 +355,7 @@ namespace HeatTransCalcHC
         {
 
             double[] tnew;
-            double[] co;
+            double[] mass;
             double[] tf;
             double[] delx;
             double[,] au;
@@ -381,7 +381,7 @@ namespace HeatTransCalcHC
 
             // Define Arrays
             tnew = new double[nnode];
-            co = new double[nnode];
+            mass = new double[nnode];
             tf = new double[nnode];
             delx = new double[nnode];
             au = new double[nnode, nYvar];
@@ -443,7 +443,7 @@ namespace HeatTransCalcHC
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a1 * kfr;
                     tf[i] = 0.5 * (rhol * cpl + rhor * cpr) * V1(dely);
-                    co[i] = 0.5 * (rhol + rhor) * V1(dely);
+                    mass[i] = 0.5 * (rhol + rhor) * V1(dely);
                 }
                 else if (i == 0)
                 {
@@ -452,7 +452,7 @@ namespace HeatTransCalcHC
                     au[i, 1] = a1 * kfr;
                     au[i, 0] = a4 * conv;
                     tf[i] = 0.5 * rhor * V1(dely) * cpr;
-                    co[i] = 0.5 * rhor * V1(dely);
+                    mass[i] = 0.5 * rhor * V1(dely);
                 }
                 else if (i == nnode - 1)
                 {
@@ -461,7 +461,7 @@ namespace HeatTransCalcHC
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a4 * convbot;
                     tf[i] = 0.5 * rhol * V1(dely) * cpl;
-                    co[i] = 0.5 * rhol * V1(dely);
+                    mass[i] = 0.5 * rhol * V1(dely);
                 }
 
 
@@ -495,7 +495,7 @@ namespace HeatTransCalcHC
             for (int i = 0; i < nnode; i++)
             {
                 delx[i] = yvar / tf[i];
-                qmelt = mht * co[i];
+                qmelt = mht * mass[i];
 
                 if (i == 0)                   // Define variables for the top node tnew(i)
                 {
@@ -569,7 +569,7 @@ namespace HeatTransCalcHC
                                                 double vft, double vfb)
         {
             double[] tnew;
-            double[] co2;
+            double[] mass;
             double[] tf;
             double[] delx;
             double[,] au;
@@ -587,7 +587,7 @@ namespace HeatTransCalcHC
             double convb;
             int nYvar = 3;
 
-            double asmd = 36;
+            double charlen = 36;
 
             nnode = nnodesy;
             trbtm = emiss * vfb;
@@ -595,7 +595,7 @@ namespace HeatTransCalcHC
 
             // Define Arrays
             tnew = new double[nnode];
-            co2 = new double[nnode];
+            mass = new double[nnode];
             tf = new double[nnode];
             delx = new double[nnode];
             au = new double[nnode, nYvar];
@@ -645,7 +645,7 @@ namespace HeatTransCalcHC
                 //---------------------------------------
                 if (i == nnode - 1)
                 {
-                    convb = htcoeff.Calchrad(trbtm, told[i], tbot) + htcoeff.Calchconv(0, 0, wtype, avel, Utility.Avg(tbot, told[i]), tbot, asmd);
+                    convb = htcoeff.Calchrad(trbtm, told[i], tbot) + htcoeff.Calchconv(0, 0, wtype, avel, Utility.Avg(tbot, told[i]), tbot, charlen);
 
                     convbot = convb / (12 * 43200);
                 }
@@ -657,7 +657,7 @@ namespace HeatTransCalcHC
                 if (i == 0)
                 {
                     convb = htcoeff.Calchrad(trtop, told[i], ttop) + htcoeff.Calchconv(gtype, fctype, wtype, avel,
-                                         Utility.Avg(ttop, told[i]), ttop, asmd);
+                                         Utility.Avg(ttop, told[i]), ttop, charlen);
 
                     conv = convb / (12 * 43200);
                 }
@@ -667,7 +667,7 @@ namespace HeatTransCalcHC
                     v1 = V1(layerth[0]);
                     a4 = A4(layerth[0]);
                     a1 = A1(0.75 * layerth[0]);
-                    co2[i] = 0.5 * rho * v1;
+                    mass[i] = 0.5 * rho * v1;
                     tf[i] = 0.5 * rho * v1 * cp;
                     au[i, 0] = a4 * conv;                      // top nodes
                     au[i, 1] = a1 * kfr;                       // bottom nodes
@@ -677,7 +677,7 @@ namespace HeatTransCalcHC
                     v1 = V1(layerth[0]);
                     a1 = A1(0.75 * layerth[0]);
                     a1a = A1(0.25 * layerth[0] + 0.5 * layerth[1]);
-                    co2[i] = 0.5 * rho * v1;
+                    mass[i] = 0.5 * rho * v1;
                     tf[i] = 0.5 * rho * v1 * cp;
                     au[i, 0] = a1 * kfl;                    // top nodes
                     au[i, 1] = a1a * kfr;                   // bottom nodes
@@ -689,7 +689,7 @@ namespace HeatTransCalcHC
                     a1a = A1(0.75 * layerth[nnode - 3]);
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a1a * kfr;
-                    co2[i] = 0.5 * rho * v1;
+                    mass[i] = 0.5 * rho * v1;
                     tf[i] = 0.5 * rho * v1 * cp;
                 }
                 else if (i == nnode - 1)                      // Calculations for the bottom node
@@ -699,7 +699,7 @@ namespace HeatTransCalcHC
                     a4 = A4(layerth[nnode - 3]);
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a4 * convbot;
-                    co2[i] = 0.5 * rho * v1;
+                    mass[i] = 0.5 * rho * v1;
                     tf[i] = 0.5 * rho * v1 * cp;
                 }
                 else                // For interior nodes
@@ -709,7 +709,7 @@ namespace HeatTransCalcHC
                     a1a = A1(0.5 * layerth[i] + 0.5 * layerth[i + 1]);
                     au[i, 0] = a1 * kfl;
                     au[i, 1] = a1a * kfr;
-                    co2[i] = rho * v1;
+                    mass[i] = rho * v1;
                     tf[i] = rho * cp * v1;
                 }
                 /////////////////////////////////////////

@@ -5,7 +5,7 @@ namespace HeatTransCalcHC
         public static double calqstore(double[] cpll, double[] rholl, double[] cplr, double[] rholr, double[] told,
                                         double disnodey, int nnodesy, double tamb)
         {
-            double[] co1;
+            double[] hcap;
             double qstore = 0.0;
             int nnode;
 
@@ -15,7 +15,7 @@ namespace HeatTransCalcHC
 
             nnode = nnodesy;
             v1 = V1(disnodey);
-            co1 = new double[nnode];
+            hcap = new double[nnode];
 
             for (int i = 0; i < nnode; i++)
             {
@@ -42,18 +42,18 @@ namespace HeatTransCalcHC
                 //Definition of u(i)
                 if ((i > 0) && (i < nnode - 1))
                 {
-                    co1[i] = 0.5 * (rhol * cpl + rhor * cpr) * v1;
+                    hcap[i] = 0.5 * (rhol * cpl + rhor * cpr) * v1;
                 }
                 else if (i == 0)
                 {
-                    co1[i] = 0.5 * rhor * v1 * cpr;
+                    hcap[i] = 0.5 * rhor * v1 * cpr;
                 }
                 else if (i == nnode - 1)
                 {
-                    co1[i] = 0.5 * rhol * v1 * cpl;
+                    hcap[i] = 0.5 * rhol * v1 * cpl;
                 }
 
-                qstore = qstore + (co1[i] * (told[i] - tamb));
+                qstore = qstore + (hcap[i] * (told[i] - tamb));
 
             }
 
@@ -67,11 +67,11 @@ namespace HeatTransCalcHC
         {
 
             double trbtm = emiss * vfb;
-            double rad;
-            double dbhc = 36;
+            double htot;
+            double charlen = 36;
 
-            rad = htcoeff.Calchrad(trbtm, tcold, tbot) + htcoeff.Calchconv(0, 0, 1, avel, Utility.Avg(tbot, tcold), tbot, dbhc);
-            double tflu = rad * (tcold - tbot);
+            htot = htcoeff.Calchrad(trbtm, tcold, tbot) + htcoeff.Calchconv(0, 0, 1, avel, Utility.Avg(tbot, tcold), tbot, charlen);
+            double tflu = htot * (tcold - tbot);
 
             return tflu;
         }
@@ -80,11 +80,11 @@ namespace HeatTransCalcHC
         {
 
             double trbtm = emiss * vfb;
-            double rad;
-            double dbhc = 36;
+            double htot;
+            double charlen = 36;
 
-            rad = htcoeff.Calchrad(trbtm, tcold, tbot) + htcoeff.Calchconv(0, fctype1, 1, avel, Utility.Avg(tbot, tcold), tbot, dbhc);
-            double tflu = rad * (tcold - tbot);
+            htot = htcoeff.Calchrad(trbtm, tcold, tbot) + htcoeff.Calchconv(0, fctype1, 1, avel, Utility.Avg(tbot, tcold), tbot, charlen);
+            double tflu = htot * (tcold - tbot);
 
             return tflu;
         }

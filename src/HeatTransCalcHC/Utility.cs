@@ -129,9 +129,9 @@ namespace HeatTransCalcHC
     {
         double rex;
         double qtmp = 0;
-        double R_Power_Surface_To_Air_Thermal_Transmittance_Coefficient_Sat = 1;
+        double hsurf = 1;
 
-        rex = InsulTk / InsulK + (1 / R_Power_Surface_To_Air_Thermal_Transmittance_Coefficient_Sat);
+        rex = InsulTk / InsulK + (1 / hsurf);
 
         qtmp = 1.0 / rex;
         return qtmp;

@@ -54,9 +54,7 @@ namespace ThermCalc
                 Kg = interpolate(refpt, cf, 6, T);
             }
 
-            double keep = CondLayerSingle(T, Kg, gtype);
-
-            return keep;
+            return CondLayerSingle(T, Kg, gtype);
         }
 
         public static double ConvH(double hl, double srad, int utype, int shtype)
@@ -77,269 +75,261 @@ namespace ThermCalc
         public static double Calchconv3D(int gtype, int fctype, int wtype, double gvel, double atemp, double Tair, double len)
         {
             double[] t = new double[] { 500, 1000, 1500, 2000, 2500 };
-            double[] cpt = new double[] { 0.0246, 0.0329, 0.0423, 0.0519, 0.0578 };
-            double[] kgt = new double[] { 0.0287, 0.0539, 0.0895, 0.1324, 0.1640 };
+            double[] condt = new double[] { 0.0246, 0.0329, 0.0423, 0.0519, 0.0578 };
+            double[] visct = new double[] { 0.0287, 0.0539, 0.0895, 0.1324, 0.1640 };
             double[] prt = new double[] { 0.6800, 0.6890, 0.7040, 0.7050, 0.7050 };
-            double grnum, reynum, kc, kg, pr, ntu = 0;
-            double ng = 32.2; //ft/sec2
+            double grnum, reynum, kgas, visc, pr, hconv = 0;
+            double grav = 32.2; //ft/sec2
 
-            double[] cptp, kgtp, prtp;
+            double[] condtp, visctp, prtp;
 
             if (gtype == 0)
             {
-                cptp = cpt;
-                kgtp = kgt;
+                condtp = condt;
+                visctp = visct;
                 prtp = prt;
             }
             else if (gtype == 1)
             {
-                cptp = new double[] { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
-                kgtp = new double[] { 0.1943, 0.3675, 0.6232, 0.8576, 1.0921 };
+                condtp = new double[] { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
+                visctp = new double[] { 0.1943, 0.3675, 0.6232, 0.8576, 1.0921 };
                 prtp = new double[] { 0.6720, 0.6640, 0.7030, 0.7360, 0.7660 };
             }
             else if (gtype == 2)
             {
-                cptp = new double[] { 0.0230, 0.0324, 0.0374, 0.0438, 0.0503 };
-                kgtp = new double[] { 0.0243, 0.0526, 0.0878, 0.1323, 0.1640 };
+                condtp = new double[] { 0.0230, 0.0324, 0.0374, 0.0438, 0.0503 };
+                visctp = new double[] { 0.0243, 0.0526, 0.0878, 0.1323, 0.1640 };
                 prtp = new double[] { 0.6840, 0.7000, 0.7360, 0.7600, 0.7840 };
             }
             else if (gtype == 3)
             {
-                cptp = new double[] { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
-                kgtp = new double[] { 0.0255, 0.0493, 0.0830, 0.1217, 0.1508 };
+                condtp = new double[] { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
+                visctp = new double[] { 0.0255, 0.0493, 0.0830, 0.1217, 0.1508 };
                 prtp = new double[] { 0.6620, 0.6550, 0.6510, 0.6380, 0.6280 };
             }
             else if (gtype == 4)
             {
-                cptp = new double[] { 0.0237, 0.0317, 0.0400, 0.0500, 0.0600 };
-                kgtp = new double[] { 0.0279, 0.0530, 0.0893, 0.1320, 0.1620 };
+                condtp = new double[] { 0.0237, 0.0317, 0.0400, 0.0500, 0.0600 };
+                visctp = new double[] { 0.0279, 0.0530, 0.0893, 0.1320, 0.1620 };
                 prtp = new double[] { 0.7170, 0.7340, 0.7480, 0.7500, 0.7800 };
             }
             else if (gtype == 5)
             {
-                cptp = new double[] { 0.0145, 0.0171, 0.0200, 0.0250, 0.0260 };
-                kgtp = new double[] { 0.0140, 0.0183, 0.0237, 0.0250, 0.0300 };
+                condtp = new double[] { 0.0145, 0.0171, 0.0200, 0.0250, 0.0260 };
+                visctp = new double[] { 0.0140, 0.0183, 0.0237, 0.0250, 0.0300 };
                 prtp = new double[] { 0.96, 0.95, 0.94, 0.96, 0.97 };
             }
             else
             {
-                cptp = new double[5];
-                kgtp = new double[5];
+                condtp = new double[5];
+                visctp = new double[5];
                 prtp = new double[5];
             }
 
-            cpt = cptp;
-            kgt = kgtp;
-            prt = prtp;
-
-            kc = interpolate(t, cpt, 5, atemp);
-            kg = interpolate(t, kgt, 5, atemp);
-            pr = interpolate(t, prt, 5, atemp);
+            kgas = interpolate(t, condtp, 5, atemp);
+            visc = interpolate(t, visctp, 5, atemp);
+            pr = interpolate(t, prtp, 5, atemp);
 
             //compute Re#
-            reynum = 60 * gvel * len / kg;
+            reynum = 60 * gvel * len / visc;
             if (fctype == 1) //force flow convective coefficient
             {
 
                 if (reynum < 200000)
                 {
-                    ntu = CALC_HTX_COEFF_L(wtype, kc, len, pr, reynum);
+                    hconv = CALC_HTX_COEFF_L(wtype, kgas, len, pr, reynum);
                 }
                 else
                 {
-                    ntu = CALC_HTX_COEFF_T(wtype, kc, len, pr, reynum);
+                    hconv = CALC_HTX_COEFF_T(wtype, kgas, len, pr, reynum);
                 }
             }
             else if (fctype == 0) //free flow convective coefficient
             {
-                double rnc = 1 / (atemp + 460);
-                double rnc1 = ng * 3600;
-                double rnc2 = 2 * atemp - Tair;
-                grnum = rnc1 * rnc * (rnc2 - Tair) * System.Math.Pow(len, 3) / System.Math.Pow(kg, 2);
-                ntu = CALC_HTX_COEFF_F(wtype, kc, len, pr, grnum);
+                double beta = 1 / (atemp + 460);
+                double gv = grav * 3600;
+                double deltes = 2 * atemp - Tair;
+                grnum = gv * beta * (deltes - Tair) * System.Math.Pow(len, 3) / System.Math.Pow(visc, 2);
+                hconv = CALC_HTX_COEFF_F(wtype, kgas, len, pr, grnum);
             }
             else if (fctype == 2) //tube in parallel flow
             {
                 if (reynum < 200000)
                 {
-                    ntu = CALC_HTX_COEFF_TL(wtype, kc, len, pr, reynum);
+                    hconv = CALC_HTX_COEFF_TL(wtype, kgas, len, pr, reynum);
                 }
                 else
                 {
-                    ntu = CALC_HTX_COEFF_TT(wtype, kc, len, pr, reynum);
+                    hconv = CALC_HTX_COEFF_TT(wtype, kgas, len, pr, reynum);
                 }
             }
             else if (fctype == 3) //tube bank flow
             {
-                ntu = CALC_HTX_COEFF_TB(wtype, kc, len, pr, 2.5 * reynum);
+                hconv = CALC_HTX_COEFF_TB(wtype, kgas, len, pr, 2.5 * reynum);
             }
 
-            return ntu;
+            return hconv;
         }
 
         public static double Calchconv(int gtype, int fctype, int wtype, double gvel, double atemp, double Tair, double len)
         {
             double[] t = new double[] { 500, 1000, 1500, 2000, 2500 };
-            double[] cpt = new double[] { 0.0246, 0.0329, 0.0423, 0.0519, 0.0578 };
-            double[] kgt = new double[] { 0.0287, 0.0539, 0.0895, 0.1324, 0.1640 };
+            double[] condt = new double[] { 0.0246, 0.0329, 0.0423, 0.0519, 0.0578 };
+            double[] visct = new double[] { 0.0287, 0.0539, 0.0895, 0.1324, 0.1640 };
             double[] prt = new double[] { 0.6800, 0.6890, 0.7040, 0.7050, 0.7050 };
-            double grnum, reynum, kc, kg, pr, ntu = 0;
-            double ng = 32.2; //ft/sec2
+            double grnum, reynum, kgas, visc, pr, hconv = 0;
+            double grav = 32.2; //ft/sec2
 
-            double[] cptp, kgtp, prtp;
+            double[] condtp, visctp, prtp;
 
             if (gtype == 1)
             {
-                cptp = cpt;
-                kgtp = kgt;
+                condtp = condt;
+                visctp = visct;
                 prtp = prt;
             }
             else if (gtype == 2)
             {
-                cptp = new double[] { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
-                kgtp = new double[] { 0.1943, 0.3675, 0.6232, 0.8576, 1.0921 };
+                condtp = new double[] { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
+                visctp = new double[] { 0.1943, 0.3675, 0.6232, 0.8576, 1.0921 };
                 prtp = new double[] { 0.6720, 0.6640, 0.7030, 0.7360, 0.7660 };
             }
             else if (gtype == 3)
             {
-                cptp = new double[] { 0.0230, 0.0324, 0.0374, 0.0438, 0.0503 };
-                kgtp = new double[] { 0.0243, 0.0526, 0.0878, 0.1323, 0.1640 };
+                condtp = new double[] { 0.0230, 0.0324, 0.0374, 0.0438, 0.0503 };
+                visctp = new double[] { 0.0243, 0.0526, 0.0878, 0.1323, 0.1640 };
                 prtp = new double[] { 0.6840, 0.7000, 0.7360, 0.7600, 0.7840 };
             }
             else if (gtype == 4)
             {
-                cptp = new double[] { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
-                kgtp = new double[] { 0.0255, 0.0493, 0.0830, 0.1217, 0.1508 };
+                condtp = new double[] { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
+                visctp = new double[] { 0.0255, 0.0493, 0.0830, 0.1217, 0.1508 };
                 prtp = new double[] { 0.6620, 0.6550, 0.6510, 0.6380, 0.6280 };
             }
             else if (gtype == 5)
             {
-                cptp = new double[] { 0.0237, 0.0317, 0.0400, 0.0500, 0.0600 };
-                kgtp = new double[] { 0.0279, 0.0530, 0.0893, 0.1320, 0.1620 };
+                condtp = new double[] { 0.0237, 0.0317, 0.0400, 0.0500, 0.0600 };
+                visctp = new double[] { 0.0279, 0.0530, 0.0893, 0.1320, 0.1620 };
                 prtp = new double[] { 0.7170, 0.7340, 0.7480, 0.7500, 0.7800 };
             }
             else if (gtype == 8)
             {
-                cptp = new double[] { 0.0145, 0.0171, 0.0200, 0.0250, 0.0260 };
-                kgtp = new double[] { 0.0140, 0.0183, 0.0237, 0.0250, 0.0300 };
+                condtp = new double[] { 0.0145, 0.0171, 0.0200, 0.0250, 0.0260 };
+                visctp = new double[] { 0.0140, 0.0183, 0.0237, 0.0250, 0.0300 };
                 prtp = new double[] { 0.96, 0.95, 0.94, 0.96, 0.97 };
             }
             else
             {
-                cptp = new double[5];
-                kgtp = new double[5];
+                condtp = new double[5];
+                visctp = new double[5];
                 prtp = new double[5];
             }
 
-            cpt = cptp;
-            kgt = kgtp;
-            prt = prtp;
-
-            kc = interpolate(t, cpt, 5, atemp);
-            kg = interpolate(t, kgt, 5, atemp);
-            pr = interpolate(t, prt, 5, atemp);
+            kgas = interpolate(t, condtp, 5, atemp);
+            visc = interpolate(t, visctp, 5, atemp);
+            pr = interpolate(t, prtp, 5, atemp);
 
             //compute Re#
-            reynum = 60 * gvel * len / kg;
+            reynum = 60 * gvel * len / visc;
             if (fctype == 1) //force flow convective coefficient
             {
 
                 if (reynum < 200000)
                 {
-                    ntu = CALC_HTX_COEFF_L(wtype, kc, len, pr, reynum);
+                    hconv = CALC_HTX_COEFF_L(wtype, kgas, len, pr, reynum);
                 }
                 else
                 {
-                    ntu = CALC_HTX_COEFF_T(wtype, kc, len, pr, reynum);
+                    hconv = CALC_HTX_COEFF_T(wtype, kgas, len, pr, reynum);
                 }
             }
             else if (fctype == 0) //free flow convective coefficient
             {
-                double rnc = 1 / (atemp + 460);
-                double rnc1 = ng * 3600;
-                double rnc2 = 2 * atemp - Tair;
-                grnum = rnc1 * rnc * (rnc2 - Tair) * System.Math.Pow(len, 3) / System.Math.Pow(kg, 2);
-                ntu = CALC_HTX_COEFF_F(wtype, kc, len, pr, grnum);
+                double beta = 1 / (atemp + 460);
+                double gv = grav * 3600;
+                double deltes = 2 * atemp - Tair;
+                grnum = gv * beta * (deltes - Tair) * System.Math.Pow(len, 3) / System.Math.Pow(visc, 2);
+                hconv = CALC_HTX_COEFF_F(wtype, kgas, len, pr, grnum);
             }
             else if (fctype == 2) //tube in parallel flow
             {
                 if (reynum < 200000)
                 {
-                    ntu = CALC_HTX_COEFF_TL(wtype, kc, len, pr, reynum);
+                    hconv = CALC_HTX_COEFF_TL(wtype, kgas, len, pr, reynum);
                 }
                 else
                 {
-                    ntu = CALC_HTX_COEFF_TT(wtype, kc, len, pr, reynum);
+                    hconv = CALC_HTX_COEFF_TT(wtype, kgas, len, pr, reynum);
                 }
             }
             else if (fctype == 3) //tube bank flow
             {
-                ntu = CALC_HTX_COEFF_TB(wtype, kc, len, pr, 2.5 * reynum);
+                hconv = CALC_HTX_COEFF_TB(wtype, kgas, len, pr, 2.5 * reynum);
             }
 
-            return ntu;
+            return hconv;
 
         }
 
         public static double CALC_HTX_COEFF_TB(int wtype, double Cond, double Dim, double PrNum, double ReNum)
         {
-            double temp_Nuss = 0;
-            temp_Nuss = 0.4 * (Cond / Dim) * Math.Pow(PrNum, 0.6) * Math.Pow(ReNum, 0.36);
+            double hconv = 0;
+            hconv = 0.4 * (Cond / Dim) * Math.Pow(PrNum, 0.6) * Math.Pow(ReNum, 0.36);
 
-            return temp_Nuss;
+            return hconv;
         }
 
         public static double CALC_HTX_COEFF_L(int wtype, double Cond, double Dim, double PrNum, double ReNum)
         {
-            double temp_Nuss = 0;
-            temp_Nuss = 0.664 * (Cond / Dim) * Math.Pow(PrNum, 0.333) * Math.Pow(ReNum, 0.5); //Laminar
+            double hconv = 0;
+            hconv = 0.664 * (Cond / Dim) * Math.Pow(PrNum, 0.333) * Math.Pow(ReNum, 0.5); //Laminar
 
-            return temp_Nuss;
+            return hconv;
         }
 
         public static double CALC_HTX_COEFF_T(int wtype, double Cond, double Dim, double PrNum, double ReNum)
         {
-            double temp_Nuss = 0;
-            temp_Nuss = 0.036 * (Cond / Dim) * Math.Pow(PrNum, 0.43) * (Math.Pow(ReNum, 0.8) - 9200);
+            double hconv = 0;
+            hconv = 0.036 * (Cond / Dim) * Math.Pow(PrNum, 0.43) * (Math.Pow(ReNum, 0.8) - 9200);
 
-            return temp_Nuss;
+            return hconv;
         }
 
         public static double CALC_HTX_COEFF_F(int wtype, double Cond, double Dim, double PrNum, double GrNum)
         {
-            double temp_Nuss = 0, product;
+            double hconv = 0, product;
             product = PrNum * GrNum;
 
             if (wtype == 1) //vertical
             {
-                temp_Nuss = 0.59 * (Cond / Dim) * Math.Pow(product, 0.25);
+                hconv = 0.59 * (Cond / Dim) * Math.Pow(product, 0.25);
             }
             else if (wtype == 2) //horizontal up
             {
-                temp_Nuss = 0.54 * (Cond / Dim) * Math.Pow(product, 0.25);
+                hconv = 0.54 * (Cond / Dim) * Math.Pow(product, 0.25);
             }
             else if (wtype == 3) //horizontal down
             {
-                temp_Nuss = 0.27 * (Cond / Dim) * Math.Pow(product, 0.25);
+                hconv = 0.27 * (Cond / Dim) * Math.Pow(product, 0.25);
             }
 
-            return temp_Nuss;
+            return hconv;
         }
 
         public static double CALC_HTX_COEFF_TL(int wtype, double Cond, double Dim, double PrNum, double ReNum)
         {
-            double temp_Nuss = 0;
-            temp_Nuss = 0.023 * (Cond / Dim) * Math.Pow(PrNum, 0.333) * Math.Pow(ReNum, 0.8); //Laminar
+            double hconv = 0;
+            hconv = 0.023 * (Cond / Dim) * Math.Pow(PrNum, 0.333) * Math.Pow(ReNum, 0.8); //Laminar
 
-            return temp_Nuss;
+            return hconv;
         }
 
         public static double CALC_HTX_COEFF_TT(int wtype, double Cond, double Dim, double PrNum, double ReNum)
         {
-            double temp_Nuss = 0;
-            temp_Nuss = 0.664 * (Cond / Dim) * Math.Pow(PrNum, 0.333) * Math.Pow(ReNum, 0.333);
+            double hconv = 0;
+            hconv = 0.664 * (Cond / Dim) * Math.Pow(PrNum, 0.333) * Math.Pow(ReNum, 0.333);
 
-            return temp_Nuss;
+            return hconv;
         }
 
         public static double Calchrad(double em, double gtemp, double stemp)
@@ -827,68 +817,68 @@ namespace ThermCalc
         public static double CondLayerSingle(double tRef, double Cmatl, int iGasType)
         {
             double[] t = new double[] { 500, 1000, 1500, 2000, 2500 };
-            double[] cpt = new double[] { 0.0246, 0.0329, 0.0423, 0.0519, 0.0578 };
-            double[] cpt1 = new double[] { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
-            double[] cpt2 = new double[] { 0.023, 0.0324, 0.0374, 0.0438, 0.0503 };
-            double[] cpt3 = new double[] { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
-            double[] cpt4 = new double[] { 0.0237, 0.0317, 0.0400, 0.0500, 0.0600 };
+            double[] conair = new double[] { 0.0246, 0.0329, 0.0423, 0.0519, 0.0578 };
+            double[] conh2 = new double[] { 0.1688, 0.2219, 0.2681, 0.2999, 0.3803 };
+            double[] conn2 = new double[] { 0.023, 0.0324, 0.0374, 0.0438, 0.0503 };
+            double[] conar = new double[] { 0.0157, 0.0218, 0.0258, 0.0297, 0.0346 };
+            double[] conco = new double[] { 0.0237, 0.0317, 0.0400, 0.0500, 0.0600 };
 
-            double cp1 = 0, ako = 0, kout;
-            double[] cpt5 = new double[] { 0.0205, 0.0324, 0.0420, 0.0510, 0.0570 };
-            double[] cpt6 = new double[] { 0.0231, 0.0393, 0.0480, 0.0680, 0.0750 };
+            double cgas = 0, chgas = 0, kout;
+            double[] conco2 = new double[] { 0.0205, 0.0324, 0.0420, 0.0510, 0.0570 };
+            double[] conh2o = new double[] { 0.0231, 0.0393, 0.0480, 0.0680, 0.0750 };
 
-            ako = 12 * interpolate(t, cpt, 5, tRef);
+            chgas = 12 * interpolate(t, conair, 5, tRef);
 
             if (iGasType == 1)
             {
-                cp1 = 12 * interpolate(t, cpt, 5, tRef);
+                cgas = 12 * interpolate(t, conair, 5, tRef);
             }
             else if (iGasType == 2)
             {
-                cp1 = 12 * interpolate(t, cpt1, 5, tRef);
+                cgas = 12 * interpolate(t, conh2, 5, tRef);
             }
             else if (iGasType == 3)
             {
-                cp1 = 12 * interpolate(t, cpt2, 5, tRef);
+                cgas = 12 * interpolate(t, conn2, 5, tRef);
             }
             else if (iGasType == 4)
             {
-                cp1 = 12 * interpolate(t, cpt3, 5, tRef);
+                cgas = 12 * interpolate(t, conar, 5, tRef);
             }
             else if (iGasType == 5)
             {
-                cp1 = 12 * (0.4000000059604645 * interpolate(t, cpt1, 5, tRef) + 0.4000000059604645 * interpolate(t, cpt2, 5, tRef) + 0.20000000298023224 * interpolate(t, cpt4, 5, tRef));
+                cgas = 12 * (0.4f * interpolate(t, conh2, 5, tRef) + 0.4f * interpolate(t, conn2, 5, tRef) + 0.2f * interpolate(t, conco, 5, tRef));
             }
             else if (iGasType == 6)
             {
-                cp1 = 12 * (0.15000000596046448 * interpolate(t, cpt1, 5, tRef) + 0.8199999928474426 * interpolate(t, cpt2, 5, tRef) + 0.029999999329447746 * interpolate(t, cpt6, 5, tRef));
+                cgas = 12 * (0.15f * interpolate(t, conh2, 5, tRef) + 0.82f * interpolate(t, conn2, 5, tRef) + 0.03f * interpolate(t, conh2o, 5, tRef));
             }
             else if (iGasType == 7)
             {
-                cp1 = 12 * (0.03999999910593033 * interpolate(t, cpt1, 5, tRef) + 0.800000011920929 * interpolate(t, cpt2, 5, tRef) + 0.029999999329447746 * interpolate(t, cpt4, 5, tRef) + 0.12999999523162842 * interpolate(t, cpt5, 5, tRef));
+                cgas = 12 * (0.04f * interpolate(t, conh2, 5, tRef) + 0.8f * interpolate(t, conn2, 5, tRef) + 0.03f * interpolate(t, conco, 5, tRef) + 0.13f * interpolate(t, conco2, 5, tRef));
             }
             else if (iGasType == 8)
             {
-                cp1 = 12 * (0.05000000074505806 * interpolate(t, cpt1, 5, tRef) + 0.949999988079071 * interpolate(t, cpt2, 5, tRef));
+                cgas = 12 * (0.05f * interpolate(t, conh2, 5, tRef) + 0.95f * interpolate(t, conn2, 5, tRef));
             }
             else if (iGasType == 9)
             {
-                cp1 = 12 * (0.25 * interpolate(t, cpt1, 5, tRef) + 0.75 * interpolate(t, cpt2, 5, tRef));
+                cgas = 12 * (0.25 * interpolate(t, conh2, 5, tRef) + 0.75 * interpolate(t, conn2, 5, tRef));
             }
             else if (iGasType == 10)
             {
-                cp1 = 12 * (0.5 * interpolate(t, cpt1, 5, tRef) + 0.5 * interpolate(t, cpt2, 5, tRef));
+                cgas = 12 * (0.5 * interpolate(t, conh2, 5, tRef) + 0.5 * interpolate(t, conn2, 5, tRef));
             }
             else if (iGasType == 11)
             {
-                cp1 = 12 * (0.75 * interpolate(t, cpt1, 5, tRef) + 0.25 * interpolate(t, cpt2, 5, tRef));
+                cgas = 12 * (0.75 * interpolate(t, conh2, 5, tRef) + 0.25 * interpolate(t, conn2, 5, tRef));
             }
 
             //coblos=0.8
             double rnt1 = Cmatl;
             double rnt11 = 0.8;
-            double rnt12 = (rnt1 - ako * Math.Pow(rnt11, 0.33)) / (1 - Math.Pow(rnt11, 0.67));
-            double rnt2 = rnt12 * (1 - Math.Pow(rnt11, 0.67)) + cp1 * Math.Pow(rnt11, 0.33);
+            double rnt12 = (rnt1 - chgas * Math.Pow(rnt11, 0.33)) / (1 - Math.Pow(rnt11, 0.67));
+            double rnt2 = rnt12 * (1 - Math.Pow(rnt11, 0.67)) + cgas * Math.Pow(rnt11, 0.33);
             kout = rnt2;
 
             return kout;

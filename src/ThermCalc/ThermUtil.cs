@@ -611,17 +611,15 @@ namespace ThermCalc
 
         public static double GasHeatIT(double ftemp, int gastype, double gasflow, double tgas)
         {
-            double ai1, ai2, ai3, htgas, tinit;
+            double cpin, htgas, tinit;
 
             tinit = 70;
 
-            ai1 = getrhogas(gastype, tgas);
-            ai2 = getcpgas(gastype, tgas);
-            ai3 = getrhogas(gastype, ftemp);
-            double ai4 = getcpgas(gastype, ftemp);
-            double ai5 = getrhogas(gastype, tinit);
-            double ai7 = (ai2 + ai4) / 2;
-            htgas = gasflow * ai5 * ai7 * (ftemp - tgas);
+            cpin = getcpgas(gastype, tgas);
+            double cpout = getcpgas(gastype, ftemp);
+            double rhoinit = getrhogas(gastype, tinit);
+            double cpavg = (cpin + cpout) / 2;
+            htgas = gasflow * rhoinit * cpavg * (ftemp - tgas);
             return htgas;
         }
 
@@ -875,11 +873,9 @@ namespace ThermCalc
             }
 
             //coblos=0.8
-            double rnt1 = Cmatl;
-            double rnt11 = 0.8;
-            double rnt12 = (rnt1 - chgas * Math.Pow(rnt11, 0.33)) / (1 - Math.Pow(rnt11, 0.67));
-            double rnt2 = rnt12 * (1 - Math.Pow(rnt11, 0.67)) + cgas * Math.Pow(rnt11, 0.33);
-            kout = rnt2;
+            double cGap = 0.8;
+            double call = (Cmatl - chgas * Math.Pow(cGap, 0.33)) / (1 - Math.Pow(cGap, 0.67));
+            kout = call * (1 - Math.Pow(cGap, 0.67)) + cgas * Math.Pow(cGap, 0.33);
 
             return kout;
         }

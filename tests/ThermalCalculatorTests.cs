@@ -104,7 +104,7 @@ public class ThermalCalculatorTests
         Assert.Equal(1.0, T.calc_theta_rct_short(0.4, 10, 0, 1, 0));
         Assert.Equal(0.0, T.CalcLMTD(70, 1000, 1000));             // no difference at the end
         Assert.Equal(0.0, T.CalcLMTD(1000, 70, 1000));             // nor at the start
-        Assert.Equal(0.0, T.CalcLMTD(70, 70, 1000));               // equal differences
+        Assert.Equal(930.0, T.CalcLMTD(70, 70, 1000));             // equal differences: the common difference
         Assert.Equal(0.0246, T.GasProp_kg(0, 100));                // held at the table's ends
         Assert.Equal(0.0578, T.GasProp_kg(0, 4000));
         Assert.Equal(5.0, T.interpolate(new double[] { 1, 2, 3 }, new double[] { 4, 5, 6 }, 3, 2));
@@ -142,5 +142,6 @@ public class ThermalCalculatorTests
         Assert.Equal(0.0435, T.BesselJ1(10), 4);
         Assert.Equal(0.0557, T.BesselY0(10), 4);
         Assert.Equal(0.2490, T.BesselY1(10), 4);
+        Assert.Equal(-0.1580605, T.BesselY1(8), 7);
     }
 }

@@ -14,6 +14,7 @@ public class UnitsTests
         Assert.Equal(25.4, Units.LsconvEtoM(2, 1), 12);
         Assert.Equal(0.3048, Units.LSconvEtoM(1, 1), 12);
         Assert.Equal(100, Units.DTconvEtoM(1, 180), 12);
+        Assert.Equal(68.9476, Units.PrEmbAconvEtoM(2, 1), 12);
     }
 
     [Fact] // job 18 rule, every region: utype 0 leaves the value alone; utype 1 and 2 round-trip

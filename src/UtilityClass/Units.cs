@@ -1740,7 +1740,7 @@ public class Units
     // pressure embient
     public static double PrEmbAconvEtoM(int utype, double hl)
       { double rtnval = 0.0;
-        double reenttovalue =  68.947;
+        double reenttovalue =  68.9476;
         switch (utype) 
           {
             case 0:                   // no conversion
